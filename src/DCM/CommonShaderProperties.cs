@@ -1,0 +1,18 @@
+namespace DCM
+{
+	/// <summary>
+	/// Names match Unity shader properties. Serialized as an index, so reordering changes saved
+	/// values.
+	/// </summary>
+	[System.Serializable]
+	public enum CommonShaderProperties
+	{
+		_MainTex = 0,
+		_BumpMap = 1,
+		_Cube = 2,
+		_DecalTex = 3,
+		_Detail = 4,
+		_ParallaxMap = 5,
+		Other = 6,
+	}
+}

@@ -1,0 +1,12 @@
+namespace GoogleMobileAds.Api
+{
+	/// <summary>
+	/// A purchase the app handles itself; report the outcome through RecordResolution.
+	/// </summary>
+	public interface ICustomInAppPurchase
+	{
+		string ProductId { get; }
+
+		void RecordResolution(PurchaseResolutionType resolution);
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using System.Collections;
+
+public class endRockcollider : MonoBehaviour {
+
+	GameObject wolf;
+	public GameObject image;
+	public GameObject deadcam;
+	// Use this for initialization
+	void Start () {
+		wolf = GameObject.Find ("player");
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnTriggerEnter(Collider other) {
+		
+		if (other.tag == "Player") {
+			// The interstitial is shown only when one is already cached. The scene change still
+			// follows a second later either way.
+			if(ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default)){
+				ChartboostSDK.Chartboost.showInterstitial(ChartboostSDK.CBLocation.Default);
+			}
+			StartCoroutine(mode());
+			
+		}
+		
+	}
+	IEnumerator mode ()
+	{
+		image.SetActive (true);
+		Destroy (wolf);
+		deadcam.SetActive(true);
+		yield return new WaitForSeconds(1);
+		Application.LoadLevel ("2");
+		
+	}
+}
