@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 
@@ -22,7 +23,7 @@ public class DeerBahaviour2 : MonoBehaviour {
 
     public int intslider;
 
-    PlayerJoyStick2 hj;
+    PlayerJoyStick hj;
 
     public GameObject SideCamera;
 
@@ -59,11 +60,11 @@ public class DeerBahaviour2 : MonoBehaviour {
     public bool waitingHealth = true;
     public bool gotoif = false;
     public Slider slider2;
-    PlayerJoyStick2 ps;
+    PlayerJoyStick ps;
 
     // Use this for initialization
     void Start() {
-        ps = GameObject.Find("joystick2").GetComponent<PlayerJoyStick2>();
+        ps = GameObject.Find("joystick2").GetComponent<PlayerJoyStick>();
         eatbtn.SetActive(false);
         eatbar.SetActive(false);
 
@@ -76,7 +77,7 @@ public class DeerBahaviour2 : MonoBehaviour {
         slider.interactable = false;
         slidermain.interactable = false;
         mAudioScript = GameObject.Find("HUDCamera2").GetComponent<AudioListenerScript>();
-        hj = GameObject.Find("joystick2").GetComponent<PlayerJoyStick2>();
+        hj = GameObject.Find("joystick2").GetComponent<PlayerJoyStick>();
         zebraslider.SetActive(false);
         zebralifebar.SetActive(false);
 

@@ -47,11 +47,11 @@ public class enemybehaviour2 : MonoBehaviour {
     public GameObject eatbar;
     public GameObject lowenergy;
     private bool noidle = true;
-	private PlayerJoyStickMouse2 ps;
+	private PlayerJoyStickMouse1 ps;
     public bool stopper = true;
     void Start () {
 
-		ps = GameObject.Find ("joystick2").GetComponent<PlayerJoyStickMouse2> ();
+		ps = GameObject.Find ("joystick2").GetComponent<PlayerJoyStickMouse1> ();
 		lioncamera.SetActive (false);
 		wolfcamera.SetActive (false);
 		lowenergy.SetActive (false);

@@ -32,7 +32,7 @@ public class horseBehaviour2 : MonoBehaviour
 
     public int intslider;
 
-    PlayerJoyStick2 hj;
+    PlayerJoyStick hj;
     public GameObject SideCamera;
     public GameObject MainCamera;
     public GameObject Controls;
@@ -85,7 +85,7 @@ public class horseBehaviour2 : MonoBehaviour
         }
         AttackButton.SetActive(true);
         mAudioScript = GameObject.Find("HUDCamera2").GetComponent<AudioListenerScript>();
-        hj = GameObject.Find("joystick2").GetComponent<PlayerJoyStick2>();
+        hj = GameObject.Find("joystick2").GetComponent<PlayerJoyStick>();
 
         zebraslider.SetActive(false);
         zebralifebar.SetActive(false);

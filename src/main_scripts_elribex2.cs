@@ -13,7 +13,7 @@ public class main_scripts_elribex2 : MonoBehaviour {
 	void Update () {
 	
 		// Enabled every frame so the radar stays on even if something else turns it off.
-		player.GetComponent<RadarSystem2> ().enabled = true;
+		player.GetComponent<RadarSystem> ().enabled = true;
 
                 }
 }

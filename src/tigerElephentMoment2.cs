@@ -42,7 +42,7 @@ using UnityEngine.UI;
         {
             // These lookups go by object name. Each named object must exist and carry the
             // component, or Start throws and the later fields stay unset.
-            ps = GameObject.Find("joystick2").GetComponent<PlayerJoyStick2>();
+            ps = GameObject.Find("joystick2").GetComponent<PlayerJoyStick>();
             lioncamera.SetActive(false);
             wolfcamera.SetActive(false);
             lowenergy.SetActive(false);
@@ -69,7 +69,7 @@ using UnityEngine.UI;
     bool oneTimeAttack = true, isBite = true, oneDeath = true, waitingHealth = true, noidle = true;
         float Health = 0.741129f;
         public bool stopper = true;
-        private PlayerJoyStick2 ps;
+        private PlayerJoyStick ps;
 
         // Update is called once per frame
         void Update()

@@ -38,7 +38,7 @@ public class tigerWolfMoment2 : MonoBehaviour
     {
         // These lookups go by object name. Each named object must exist and carry the component,
         // or Start throws.
-        ps = GameObject.Find("joystick2").GetComponent<PlayerJoyStick2>();
+        ps = GameObject.Find("joystick2").GetComponent<PlayerJoyStick>();
         lioncamera.SetActive(false);
         wolfcamera.SetActive(false);
         lowenergy.SetActive(false);
@@ -65,7 +65,7 @@ public class tigerWolfMoment2 : MonoBehaviour
     bool oneTimeAttack = true, isBite = true, oneDeath = true, waitingHealth = true, noidle = true;
     float Health = 0.741129f;
     public bool stopper = true;
-    private PlayerJoyStick2 ps;
+    private PlayerJoyStick ps;
 
     // Update is called once per frame
     void Update()
