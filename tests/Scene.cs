@@ -50,4 +50,42 @@ public abstract class Scene
 	}
 
 	protected static AudioClip Clip(string name, float length = 1) { return new AudioClip(name, length); }
+
+	/// <summary>The sound object the scripts find by name ("HUDCamera" or "HUDCamera2"), with a click and a music clip.</summary>
+	protected static AudioListenerScript Sound(string name = "HUDCamera")
+	{
+		return Add<AudioListenerScript>(Obj(name), s => { s.bgMusic = Clip("bg", 60); s.buttonClick = Clip("click", .2f); s.runClip = Clip("walk"); });
+	}
+
+	protected static AudioSource SourceOf(AudioListenerScript sound, string clip)
+	{
+		return sound.gameObject.components.OfType<AudioSource>().Single(s => s.clip != null && s.clip.name == clip);
+	}
+
+	/// <summary>The HUD camera that the sprite buttons find by tag, at the origin looking along +z.</summary>
+	protected static Camera HudCamera(string tag = "HUDCamera")
+	{
+		return Obj(tag, tag).AddComponent<Camera>();
+	}
+
+	/// <summary>A sprite button with its collider, at x on the HUD plane.</summary>
+	protected static T Button<T>(string name, float x, string tag = "Untagged") where T : Component, new()
+	{
+		GameObject go = Obj(name, tag);
+		go.transform.position = new Vector3(x, 0, 10);
+		go.AddComponent<SpriteRenderer>();
+		go.AddComponent<Collider>();
+		return go.AddComponent<T>();
+	}
+
+	/// <summary>Presses the mouse at the object's place on the screen for one frame, lets go for one, and runs one more for the other scripts to see it.</summary>
+	protected static void Click(GameObject button, Camera cam)
+	{
+		Host.mousePosition = cam.WorldToScreenPoint(button.transform.position);
+		Host.mouseHeld = true;
+		Host.Frame();
+		Host.mouseHeld = false;
+		Host.Frame();
+		Host.Frame();
+	}
 }

@@ -33,13 +33,20 @@ namespace UnityEngine
 		public static bool mouseHeld;
 		public static HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
 		public static List<Touch> touches = new List<Touch>();
-		internal static bool mouseHeldBefore;
-		internal static HashSet<KeyCode> keysHeldBefore = new HashSet<KeyCode>();
+		// The input as the running frame sees it: what is held, and what was pressed and let go since the frame before.
+		internal static bool mouseDown, mouseUp, frameMouseHeld;
+		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>(), frameKeysHeld = new HashSet<KeyCode>();
 
 		/// <summary>Runs one frame of the given real length; game time runs at Time.timeScale.</summary>
 		public static void Frame(float step = 1 / 60f)
 		{
 			frameCount++;
+			mouseDown = mouseHeld && !frameMouseHeld;
+			mouseUp = !mouseHeld && frameMouseHeld;
+			frameMouseHeld = mouseHeld;
+			keysDown = new HashSet<KeyCode>(keysHeld.Except(frameKeysHeld));
+			keysUp = new HashSet<KeyCode>(frameKeysHeld.Except(keysHeld));
+			frameKeysHeld = new HashSet<KeyCode>(keysHeld);
 			Time.deltaTime = step * Time.timeScale;
 			gameTime += Time.deltaTime;
 			Time.time = (float)gameTime;
@@ -53,8 +60,6 @@ namespace UnityEngine
 			foreach (var b in live.Where(Running)) Call(b, "LateUpdate");
 			FireTimers(false);
 			routines.RemoveAll(r => !r.owner);
-			mouseHeldBefore = mouseHeld;
-			keysHeldBefore = new HashSet<KeyCode>(keysHeld);
 		}
 
 		/// <summary>Runs frames of the given step for the given real seconds.</summary>

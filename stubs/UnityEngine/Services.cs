@@ -26,13 +26,13 @@ namespace UnityEngine
 		public static int touchCount { get { return Host.touches.Count; } }
 		public static Touch GetTouch(int index) { return Host.touches[index]; }
 
-		public static bool GetMouseButton(int button) { return button == 0 && Host.mouseHeld; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && Host.mouseHeld && !Host.mouseHeldBefore; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && !Host.mouseHeld && Host.mouseHeldBefore; }
+		public static bool GetMouseButton(int button) { return button == 0 && Host.frameMouseHeld; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && Host.mouseDown; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && Host.mouseUp; }
 
-		public static bool GetKey(KeyCode key) { return Host.keysHeld.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return Host.keysHeld.Contains(key) && !Host.keysHeldBefore.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !Host.keysHeld.Contains(key) && Host.keysHeldBefore.Contains(key); }
+		public static bool GetKey(KeyCode key) { return Host.frameKeysHeld.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return Host.keysDown.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return Host.keysUp.Contains(key); }
 		public static bool GetKeyDown(string name) { return GetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), name, true)); }
 	}
 
