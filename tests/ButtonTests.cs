@@ -37,7 +37,7 @@ public class ButtonTests : Scene
 		Assert.Same(up, button.GetComponent<SpriteRenderer>().sprite);
 		Assert.Equal(1.1852f, t.localScale.x, 3);
 
-		Host.mousePosition = cam.WorldToScreenPoint(new Vector3(-3, 0, 10));   // beside the button
+		Host.mousePosition = cam.WorldToScreenPoint(new Vector3(-3, 100, 10));   // beside the button
 		Host.mouseHeld = true;
 		Host.Frame();
 		Host.mouseHeld = false;

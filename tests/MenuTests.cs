@@ -21,7 +21,7 @@ public class MenuTests : Scene
 	static void InstructionsAndStore(dynamic menu, AudioListenerScript sound)
 	{
 		Host.Frame();
-		Assert.True(SourceOf(sound, "bg").isPlaying);
+		Assert.True(SourceOf(sound, "bgMusic").isPlaying);
 		Assert.False(menu.ins.activeSelf || menu.cross.activeSelf);
 		menu.InsButton();
 		Assert.True(menu.ins.activeSelf && menu.cross.activeSelf);
@@ -30,7 +30,7 @@ public class MenuTests : Scene
 		Assert.False(menu.ins.activeSelf || menu.cross.activeSelf);
 		Assert.True(menu.playButtonSound.activeSelf && menu.rateUsButtonSound.activeSelf && menu.moreAppsButtonSound.activeSelf);
 		menu.moreappsCLickEvent();
-		Assert.True(SourceOf(sound, "click").isPlaying);
+		Assert.True(SourceOf(sound, "buttonClick").isPlaying);
 		menu.moreAppsButton();
 		Assert.Contains("developer", Host.urlsOpened.Single());
 	}
@@ -89,7 +89,7 @@ public class MenuTests : Scene
 		Assert.Equal(5, lion.transform.position.z, 1);
 
 		Click(sel.ArrowForward, cam);
-		Assert.True(SourceOf(sound, "click").isPlaying);
+		Assert.True(SourceOf(sound, "buttonClick").isPlaying);
 		Assert.Equal(2, StaticVariables.TigerID);
 		Assert.True(tiger.activeSelf && !lion.activeSelf);
 		Assert.Equal(0, lion.transform.position.z, 3);

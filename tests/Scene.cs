@@ -51,10 +51,13 @@ public abstract class Scene
 
 	protected static AudioClip Clip(string name, float length = 1) { return new AudioClip(name, length); }
 
-	/// <summary>The sound object the scripts find by name ("HUDCamera" or "HUDCamera2"), with a click and a music clip.</summary>
+	/// <summary>The sound object the scripts find by name ("HUDCamera" or "HUDCamera2"), each clip named as its field, 1 s long.</summary>
 	protected static AudioListenerScript Sound(string name = "HUDCamera")
 	{
-		return Add<AudioListenerScript>(Obj(name), s => { s.bgMusic = Clip("bg", 60); s.buttonClick = Clip("click", .2f); s.runClip = Clip("walk"); });
+		return Add<AudioListenerScript>(Obj(name), s =>
+		{
+			foreach (FieldInfo f in typeof(AudioListenerScript).GetFields().Where(f => f.FieldType == typeof(AudioClip))) f.SetValue(s, Clip(f.Name));
+		});
 	}
 
 	protected static AudioSource SourceOf(AudioListenerScript sound, string clip)
@@ -62,17 +65,19 @@ public abstract class Scene
 		return sound.gameObject.components.OfType<AudioSource>().Single(s => s.clip != null && s.clip.name == clip);
 	}
 
-	/// <summary>The HUD camera that the sprite buttons find by tag, at the origin looking along +z.</summary>
+	/// <summary>The HUD camera that the sprite buttons find by tag, looking along +z at the HUD plane, above the world.</summary>
 	protected static Camera HudCamera(string tag = "HUDCamera")
 	{
-		return Obj(tag, tag).AddComponent<Camera>();
+		GameObject cam = Obj(tag, tag);
+		cam.transform.position = new Vector3(0, 100, 0);
+		return cam.AddComponent<Camera>();
 	}
 
-	/// <summary>A sprite button with its collider, at x on the HUD plane.</summary>
+	/// <summary>A sprite button with its collider, at x on the HUD plane, in front of the HUD camera.</summary>
 	protected static T Button<T>(string name, float x, string tag = "Untagged") where T : Component, new()
 	{
 		GameObject go = Obj(name, tag);
-		go.transform.position = new Vector3(x, 0, 10);
+		go.transform.position = new Vector3(x, 100, 10);
 		go.AddComponent<SpriteRenderer>();
 		go.AddComponent<Collider>();
 		return go.AddComponent<T>();
