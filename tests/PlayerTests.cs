@@ -5,31 +5,6 @@ using Xunit;
 /// <summary>Jobs 11 to 13 and 15: the joysticks, attack and eat, and the small movers.</summary>
 public class PlayerTests : Scene
 {
-	static GameObject Player(params string[] clips)
-	{
-		GameObject player = Obj("Player", "Player");
-		player.AddComponent<CharacterController>();
-		var anim = player.AddComponent<Animation>();
-		foreach (string c in clips) anim.AddClip(c, 1);
-		return player;
-	}
-
-	static Slider Stamina()
-	{
-		var s = Obj("Slider_Energy").AddComponent<Slider>();
-		s.value = 1;
-		return s;
-	}
-
-	/// <summary>The knob: a 64-pixel GUITexture at (0.1, 0.1) of the screen.</summary>
-	static T Knob<T>(GameObject player, System.Action<T> fields = null) where T : MonoBehaviour, new()
-	{
-		GameObject knob = Obj("joystick");
-		knob.transform.position = new Vector3(.1f, .1f, 0);
-		knob.AddComponent<GUITexture>().pixelInset = new Rect(-32, -32, 64, 64);
-		return Add<T>(knob, j => { ((dynamic)j).player = player.transform; fields?.Invoke(j); });
-	}
-
 	static Vector2 Screen01(float x, float y) { return new Vector2(x * Screen.width, y * Screen.height); }
 
 	static void TouchAt(Vector2 at, TouchPhase phase)

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -92,5 +93,53 @@ public abstract class Scene
 		Host.mouseHeld = false;
 		Host.Frame();
 		Host.Frame();
+	}
+
+	protected static GameObject Player(params string[] clips)
+	{
+		GameObject player = Obj("Player", "Player");
+		player.AddComponent<CharacterController>();
+		var anim = player.AddComponent<Animation>();
+		foreach (string c in clips) anim.AddClip(c, 1);
+		return player;
+	}
+
+	protected static Slider Stamina()
+	{
+		var s = Obj("Slider_Energy").AddComponent<Slider>();
+		s.value = 1;
+		return s;
+	}
+
+	/// <summary>The knob: a 64-pixel GUITexture at (0.1, 0.1) of the screen.</summary>
+	protected static T Knob<T>(GameObject player, System.Action<T> fields = null, string name = "joystick") where T : MonoBehaviour, new()
+	{
+		GameObject knob = Obj(name);
+		knob.transform.position = new Vector3(.1f, .1f, 0);
+		knob.AddComponent<GUITexture>().pixelInset = new Rect(-32, -32, 64, 64);
+		return Add<T>(knob, j => { ((dynamic)j).player = player.transform; fields?.Invoke(j); });
+	}
+
+	/// <summary>Runs frames until the condition holds, for at most the given seconds; false if it never did.</summary>
+	protected static bool RunUntil(Func<bool> condition, float seconds)
+	{
+		for (int i = 0; i < seconds * 60; i++)
+		{
+			if (condition()) return true;
+			Host.Frame();
+		}
+		return condition();
+	}
+
+	/// <summary>Sets each empty public GameObject field of a script to a new object named as the field, with the given blank clips.</summary>
+	protected static void Fill(object script, params string[] clips)
+	{
+		foreach (FieldInfo f in script.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject) && f.GetValue(script) == null))
+		{
+			GameObject go = Obj(f.Name);
+			var anim = go.AddComponent<Animation>();
+			foreach (string c in clips) anim.AddClip(c, 1);
+			f.SetValue(script, go);
+		}
 	}
 }
