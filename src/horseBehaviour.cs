@@ -63,9 +63,9 @@ public class horseBehaviour : MonoBehaviour
     void Update()
     {
 
-        int healthlevel = PlayerPrefs.GetInt("health_level");
+        int healthlevel = PlayerPrefs.GetInt("health_level1");
 
-        // The horse dies from one hit only when the stored health_level is above the horse
+        // The horse dies from one hit only when the stored health_level1 is above the horse
         // threshold; otherwise the flag stays set.
         if (healthlevel > StaticVariables.health_level_horse && gotoif)
         {
@@ -75,7 +75,7 @@ public class horseBehaviour : MonoBehaviour
 
             gameObject.GetComponent<Animation>().Play("death");
             // Writes back the same value it read, so the stored level is unchanged.
-            PlayerPrefs.SetInt("health_level", healthlevel);
+            PlayerPrefs.SetInt("health_level1", healthlevel);
             InitializeDeath();
             if (zebralifebar.activeSelf)
             {

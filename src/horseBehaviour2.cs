@@ -95,7 +95,7 @@ public class horseBehaviour2 : MonoBehaviour
 
     void Update()
     {
-		int temp = PlayerPrefs.GetInt ("health_level");
+		int temp = PlayerPrefs.GetInt ("health_level2");
         if (temp > StaticVariables.health_level_horse && gotoif)
         {
             
@@ -104,7 +104,7 @@ public class horseBehaviour2 : MonoBehaviour
 
 			gotoif = false;
 			this.GetComponent<Animation>().Play("death");
-			PlayerPrefs.SetInt ("health_level", temp);
+			PlayerPrefs.SetInt ("health_level2", temp);
 			InitializeDeath ();
 
             if (zebralifebar.activeSelf)
