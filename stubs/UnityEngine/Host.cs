@@ -28,7 +28,7 @@ namespace UnityEngine
 		/// <summary>The exceptions that scripts threw, which the engine logs.</summary>
 		public static List<Exception> errors = new List<Exception>();
 
-		// The input for the next frame; the frame before's is kept to tell presses from holds.
+		// The input the host gives for the next frame.
 		public static Vector3 mousePosition, acceleration;
 		public static bool mouseHeld;
 		public static HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
