@@ -11,8 +11,8 @@ public class PredatorTests : Scene
 	static readonly string[] PlayerClips = { "idle", "walk", "run2", "Take 001", "Lion_Idle", "Lion_Attack_Start", "attackNail", "attack" };
 	static readonly string[] EnemyClips = { "attack", "Attack", "Take 001", "Lion_Attack_Start", "getHit", "horse_kick", "idle", "Lion_Idle" };
 
-	/// <summary>The player's side of a fight scene: sound, the "Slider" health bar, the joystick and "red" with its health bar manager.</summary>
-	static GameObject Arena<TBar, TStick>(string hud, string stick, Func<GameObject> enemy) where TBar : MonoBehaviour, new() where TStick : MonoBehaviour, new()
+	/// <summary>The player's side of a fight scene: sound, the "Slider" health bar, the joystick and "red" with its health bar manager, whose enemy field named role is the animal.</summary>
+	static GameObject Arena<TBar, TStick>(string hud, string stick, string role, Func<GameObject> enemy) where TBar : MonoBehaviour, new() where TStick : MonoBehaviour, new()
 	{
 		Sound("HUDCamera");                                    // the joysticks' sound object, in both scenes
 		if (hud != "HUDCamera") Sound(hud);
@@ -24,7 +24,7 @@ public class PredatorTests : Scene
 		Add<TBar>(Obj("red"), m =>
 		{
 			((dynamic)m).slider = GameObject.Find("Slider").GetComponent<Slider>();
-			foreach (string f in new[] { "elephent", "wolf", "tiger", "lion", "zebra", "horse" }) typeof(TBar).GetField(f).SetValue(m, beast);
+			if (role != null) typeof(TBar).GetField(role).SetValue(m, beast);
 			Fill(m, EnemyClips);
 		});
 		return player;
@@ -127,7 +127,7 @@ public class PredatorTests : Scene
 	public void ElephantWakesChasesBitesAndDiesToTheTiger()
 	{
 		tigerElephentMoment e = null;
-		GameObject player = Arena<HealthBarManagerTiger, PlayerJoyStick>("HUDCamera", "joystick", () => (e = Beast<tigerElephentMoment>(GameObject.Find("Player"), "Slider_elephentbar", "idle", "walk", "attack", "idleLookAround", "death")).gameObject);
+		GameObject player = Arena<HealthBarManagerTiger, PlayerJoyStick>("HUDCamera", "joystick", "elephent", () => (e = Beast<tigerElephentMoment>(GameObject.Find("Player"), "Slider_elephentbar", "idle", "walk", "attack", "idleLookAround", "death")).gameObject);
 		Fight(player, e, "health_level1", 500, new[] { .07f, .1f, .2f }, 12, 20, "idle", 13, 8, "attack", "elephentRoar", .3f, "Take 001", true);
 		Assert.True(Vector3.Distance(new Vector3(100, 0, 0), e.transform.position) < 1);
 	}
@@ -136,7 +136,7 @@ public class PredatorTests : Scene
 	public void Elephant2FightsTheLion()
 	{
 		tigerElephentMoment2 e = null;
-		GameObject player = Arena<HealthBarManagerTiger2, PlayerJoyStick>("HUDCamera2", "joystick2", () => (e = Beast<tigerElephentMoment2>(GameObject.Find("Player"), "Slider_elephentbar", "idle", "walk", "attack", "idleLookAround", "death")).gameObject);
+		GameObject player = Arena<HealthBarManagerTiger2, PlayerJoyStick>("HUDCamera2", "joystick2", "elephent", () => (e = Beast<tigerElephentMoment2>(GameObject.Find("Player"), "Slider_elephentbar", "idle", "walk", "attack", "idleLookAround", "death")).gameObject);
 		Fight(player, e, "health_level2", 500, new[] { .07f, .1f, .2f }, 12, 20, "idle", 13, 8, "attack", "elephentRoar", .3f, "Lion_Attack_Start", true);
 	}
 
@@ -144,7 +144,7 @@ public class PredatorTests : Scene
 	public void WolfSleepsWakesBitesAndDies()
 	{
 		tigerWolfMoment w = null;
-		GameObject player = Arena<HealthBarManagerTiger, PlayerJoyStick>("HUDCamera", "joystick", () => (w = Beast<tigerWolfMoment>(GameObject.Find("Player"), "Slider_wolfbar", "lopp Sleep", "Walk", "Attack", "Stund Up", "Fight Idle", "Death")).gameObject);
+		GameObject player = Arena<HealthBarManagerTiger, PlayerJoyStick>("HUDCamera", "joystick", "wolf", () => (w = Beast<tigerWolfMoment>(GameObject.Find("Player"), "Slider_wolfbar", "lopp Sleep", "Walk", "Attack", "Stund Up", "Fight Idle", "Death")).gameObject);
 		Fight(player, w, "health_level1", 300, new[] { .07f, .1f, .2f }, 10, 14, "lopp Sleep", 11, 7, "Attack", "wolfClip", .2f, "Take 001", true);
 	}
 
@@ -152,7 +152,7 @@ public class PredatorTests : Scene
 	public void Wolf2FightsTheLion()
 	{
 		tigerWolfMoment2 w = null;
-		GameObject player = Arena<HealthBarManagerTiger2, PlayerJoyStick>("HUDCamera2", "joystick2", () => (w = Beast<tigerWolfMoment2>(GameObject.Find("Player"), "Slider_wolfbar", "lopp Sleep", "Walk", "Attack", "Stund Up", "Fight Idle", "Death")).gameObject);
+		GameObject player = Arena<HealthBarManagerTiger2, PlayerJoyStick>("HUDCamera2", "joystick2", "wolf", () => (w = Beast<tigerWolfMoment2>(GameObject.Find("Player"), "Slider_wolfbar", "lopp Sleep", "Walk", "Attack", "Stund Up", "Fight Idle", "Death")).gameObject);
 		Fight(player, w, "health_level2", 300, new[] { .07f, .1f, .2f }, 10, 14, "lopp Sleep", 11, 7, "Attack", "wolfClip", .2f, "Lion_Attack_Start", true);
 	}
 
@@ -160,7 +160,7 @@ public class PredatorTests : Scene
 	public void BigCatFightsTheTigerAndComesBackAtOnce()
 	{
 		enemybehaviour1 c = null;
-		GameObject player = Arena<HealthBarManagerTiger, PlayerJoyStick>("HUDCamera", "joystick", () => (c = Beast<enemybehaviour1>(GameObject.Find("Player"), "Slider_tiger", "Lion_Idle", "Lion_Walk", "Lion_Attack_Start", "Lion_Howl", "Lion_Run")).gameObject);
+		GameObject player = Arena<HealthBarManagerTiger, PlayerJoyStick>("HUDCamera", "joystick", "tiger", () => (c = Beast<enemybehaviour1>(GameObject.Find("Player"), "Slider_tiger", "Lion_Idle", "Lion_Walk", "Lion_Attack_Start", "Lion_Howl", "Lion_Run")).gameObject);
 		Fight(player, c, "health_level1", 1000, new[] { .04f, .1f, .2f }, 15, 20, "Lion_Idle", 13, 8, "Lion_Attack_Start", null, .3f, "Take 001", false);
 		Assert.True(Vector3.Distance(new Vector3(100, 0, 0), c.transform.position) < 1);
 	}
@@ -169,7 +169,7 @@ public class PredatorTests : Scene
 	public void BigCat2FightsTheLionAndComesBackAtARandomPlace()
 	{
 		enemybehaviour2 c = null;
-		GameObject player = Arena<HealthBarManagerTiger2, PlayerJoyStickMouse1>("HUDCamera2", "joystick2", () => (c = Beast<enemybehaviour2>(GameObject.Find("Player"), "Slider_tiger", "idle", "walk", "Take 001", "run")).gameObject);
+		GameObject player = Arena<HealthBarManagerTiger2, PlayerJoyStickMouse1>("HUDCamera2", "joystick2", "tiger", () => (c = Beast<enemybehaviour2>(GameObject.Find("Player"), "Slider_tiger", "idle", "walk", "Take 001", "run")).gameObject);
 		Fight(player, c, "health_level2", 1000, new[] { .04f, .1f, .2f }, 15, 40, "idle", 32, 15, "Take 001", null, .3f, "Lion_Attack_Start", false);
 	}
 
@@ -226,7 +226,7 @@ public class PredatorTests : Scene
 	static void Crocodile<T, TBar>(string hud) where T : MonoBehaviour, new() where TBar : MonoBehaviour, new()
 	{
 		T c = null;
-		GameObject player = Arena<TBar, PlayerJoyStick>(hud, "joystick", () => (c = Beast<T>(GameObject.Find("Player"), "unused", "biteHigh", "swim", "death")).gameObject);
+		GameObject player = Arena<TBar, PlayerJoyStick>(hud, "joystick", null, () => (c = Beast<T>(GameObject.Find("Player"), "unused", "biteHigh", "swim", "death")).gameObject);
 		GameObject croc = c.gameObject;
 		dynamic d = c;
 		Slider health = GameObject.Find("Slider").GetComponent<Slider>();

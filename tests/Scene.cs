@@ -12,8 +12,10 @@ using Xunit;
 /// Base of every test: puts the engine and the game's static state back as at launch, and builds
 /// scene objects the way a scene holds them.
 /// </summary>
-public abstract class Scene
+public abstract class Scene : IDisposable
 {
+	public void Dispose() { Assert.Empty(Host.errors); }
+
 	static readonly (FieldInfo field, object value)[] launch = typeof(Host).Assembly.GetTypes()
 		.Where(t => !t.Name.Contains('<') && !t.IsGenericTypeDefinition)
 		.SelectMany(t =>
