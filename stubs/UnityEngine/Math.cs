@@ -70,8 +70,6 @@ namespace UnityEngine
 			return Axis(Vector3.up, y) * Axis(new Vector3(1, 0, 0), x) * Axis(Vector3.forward, z);
 		}
 
-		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
-
 		/// <summary>Turns forward to the given direction with no roll.</summary>
 		public static Quaternion LookRotation(Vector3 forward)
 		{

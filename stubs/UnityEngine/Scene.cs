@@ -25,12 +25,11 @@ namespace UnityEngine
 			set { localPosition = parentTransform ? value - parentTransform.position : value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		/// <summary>Turns by the Euler angles around the object's own axes.</summary>
-		public void Rotate(Vector3 eulers) { rotation = rotation * Quaternion.Euler(eulers); }
+		public void Rotate(Vector3 eulers) { rotation = rotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z); }
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 point) { rotation = Quaternion.LookRotation(point - position); }
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
