@@ -56,7 +56,7 @@ namespace UnityEngine
 			FireTimers(true);
 			foreach (var r in routines.Where(r => r.frame < frameCount && r.wakeAt <= gameTime).ToList())
 				if (routines.Remove(r)) Resume(r);
-			foreach (var c in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList()) c.Tick(Time.deltaTime, step);
+			foreach (var c in ActiveComponents().ToList()) c.Tick(Time.deltaTime, step);
 			foreach (var b in live.Where(Running)) Call(b, "LateUpdate");
 			FireTimers(false);
 			routines.RemoveAll(r => !r.owner);
@@ -82,6 +82,7 @@ namespace UnityEngine
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours() { return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()); }
+		static IEnumerable<Component> ActiveComponents() { return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components); }
 		static bool Running(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
 
 		static void Call(MonoBehaviour b, string name)
@@ -138,7 +139,7 @@ namespace UnityEngine
 
 		internal static void AwakeAll()
 		{
-			foreach (var c in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).Where(c => !c.awoken).ToList()) Awake(c);
+			foreach (var c in ActiveComponents().Where(c => !c.awoken).ToList()) Awake(c);
 		}
 
 		internal static void StopInactiveRoutines() { routines.RemoveAll(r => !r.owner.gameObject.activeInHierarchy); }
