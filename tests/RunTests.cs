@@ -96,6 +96,7 @@ public class RunTests : Scene
 		float stopped = horse.transform.position.z;
 		Host.Run(2.9f);
 		Assert.Equal(stopped, horse.transform.position.z);
+		Assert.Equal((2.9f + 1 / 60f) / 4, dying["death"].time, 2); // played every frame, the death goes on at a quarter of the time
 		Assert.Empty(Host.levelsAsked);
 		Host.Run(.2f);
 		Assert.Equal(level, Host.levelsAsked.First());

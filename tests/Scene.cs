@@ -97,12 +97,13 @@ public abstract class Scene : IDisposable
 		Host.Frame();
 	}
 
+	/// <summary>The player with 1 s clips; walk, run and run2, which the scripts play every frame, loop as in the scene.</summary>
 	protected static GameObject Player(params string[] clips)
 	{
 		GameObject player = Obj("Player", "Player");
 		player.AddComponent<CharacterController>();
 		var anim = player.AddComponent<Animation>();
-		foreach (string c in clips) anim.AddClip(c, 1);
+		foreach (string c in clips) anim.AddClip(c, 1, c == "walk" || c.StartsWith("run"));
 		return player;
 	}
 

@@ -113,7 +113,7 @@ namespace UnityEngine
 		/// <summary>Fires the Invokes of behaviours that still exist, or the delayed Destroys, that are due.</summary>
 		static void FireTimers(bool invokes)
 		{
-			foreach (var t in timers.Where(t => (t.owner != null) == invokes && t.due <= gameTime).ToList())
+			foreach (var t in timers.Where(t => !ReferenceEquals(t.owner, null) == invokes && t.due <= gameTime).ToList())
 			{
 				timers.Remove(t);
 				if (!invokes || t.owner) t.action();

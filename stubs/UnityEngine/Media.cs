@@ -23,14 +23,14 @@ namespace UnityEngine
 		/// <summary>Scene setup: gives the object a blank clip of the given length.</summary>
 		public void AddClip(string name, float length, bool loop = false) { clips[name] = new AnimationState { length = length, loop = loop }; }
 
-		/// <summary>Stops the other clips and starts this one from its beginning; false when it is missing.</summary>
+		/// <summary>Stops the other clips and plays this one, from its beginning unless it was playing; false when it is missing.</summary>
 		public bool Play(string name)
 		{
 			AnimationState s = this[name];
 			if (s == null) return false;
+			if (!s.playing) s.time = 0;
 			Stop();
 			s.playing = true;
-			s.time = 0;
 			return true;
 		}
 
