@@ -122,7 +122,7 @@ public class AttackButtonScript2 : MonoBehaviour {
     public void AttackButtonUpClickListener() {
         StaticVariables.CrocodileHealth = false;
         StaticVariables.TigerAttack = true;
-        // WaitForSeconds counts scaled time. At 0.5, a 2 s Lion_Idle wait in Normalizing lasts 4 s
+        // WaitForSeconds counts scaled time. At 0.5, a 2 s Lion_Attack_Start wait in Normalizing lasts 4 s
         // of real time before the speed returns to 1.
         Time.timeScale = .5f;
         mAudioScript.playMusic(111);
@@ -153,7 +153,7 @@ public class AttackButtonScript2 : MonoBehaviour {
     }
 
     IEnumerator Normalizing() {
-        yield return new WaitForSeconds(Player.GetComponent<Animation>()["Lion_Idle"].length);
+        yield return new WaitForSeconds(Player.GetComponent<Animation>()["Lion_Attack_Start"].length);
         Time.timeScale = 1f;
         SideCamera.SetActive(false);
         Player.GetComponent<Animation>().Play("Lion_Idle");

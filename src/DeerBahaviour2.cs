@@ -130,7 +130,7 @@ public class DeerBahaviour2 : MonoBehaviour {
         }
 
 
-        if (Source.GetComponent<Animation>().IsPlaying("attack") && isDeerDeath) {
+        if (Source.GetComponent<Animation>().IsPlaying("Lion_Attack_Start") && isDeerDeath) {
             isDeerDeath = false;
             gotoif = true;
         }

@@ -139,9 +139,9 @@ public class PlayerTests : Scene
 		s.AttackButtonUpClickListener();
 		Assert.True(StaticVariables.TigerAttack);
 		Assert.Equal(.5f, Time.timeScale);
-		Host.Run(.4f);
+		Host.Run(2.9f);                                               // half speed for the 1.5 s attack clip, not the 1 s idle
 		Assert.Equal(.5f, Time.timeScale);
-		Host.Run(5);
+		Host.Run(.2f);
 		Assert.Equal(1, Time.timeScale);
 
 		Host.mousePosition = cam.WorldToScreenPoint(s.eatbutton.transform.position);

@@ -84,6 +84,8 @@ public class PreyTests : Scene
 		Assert.True(player.GetComponent<Animation>().IsPlaying(attack));
 		Host.Run(2);
 		Assert.True(go.GetComponent<Animation>().IsPlaying("death"));
+		Assert.Equal(1, Host.vibrations);                      // the player's attack seen while touching, above the horse's level
+		Assert.Equal(.6711f, deer.Red.transform.localScale.x, 3);
 		Assert.True(RunUntil(() => Time.timeScale == 1, 2));
 		Assert.True(deer.eatbtn.activeSelf && deer.Controls.activeSelf);
 		Host.Run(4.9f);                                        // the eat window, then level +5 and back at its DeerPos
