@@ -122,6 +122,7 @@ public class CrocodileBehaviour: MonoBehaviour
 			Red.transform.localScale = new Vector3(H,1f,1f);
 			
 			isBite = false;
+			Invoke("BiteAgain" ,  4f);
 			
 			if(Health <= 0)
 			{
@@ -225,8 +226,8 @@ public class CrocodileBehaviour: MonoBehaviour
 	
 	IEnumerator Normalizing ()
 	{
-		StaticVariables.isDeathAppear = false;
 		yield return new WaitForSeconds(Source.GetComponent<Animation>()["attack"].length);
+		StaticVariables.isDeathAppear = false;
 		
 		Time.timeScale = 1;
 		SideCamera.SetActive (false);

@@ -96,6 +96,7 @@ public class CrocodileBehaviour2 : MonoBehaviour {
 
             Red.transform.localScale = new Vector3(calHealth, 1, 1);
             isBite = false;
+            Invoke("BiteAgain", 4);
             if (Health <= 0) {
                 isBite = false;
                 DeathTrue = true;
@@ -174,10 +175,10 @@ public class CrocodileBehaviour2 : MonoBehaviour {
         StaticVariables.CrocodileHealth = false;
     }
     IEnumerator Normalizing() {
-        StaticVariables.isDeathAppear = false;
 
 
         yield return new WaitForSeconds(Source.GetComponent<Animation>()["attack"].length);
+        StaticVariables.isDeathAppear = false;
         Time.timeScale = 1f;
 
         SideCamera.SetActive(false);

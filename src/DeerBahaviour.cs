@@ -118,7 +118,7 @@ public class DeerBahaviour : MonoBehaviour {
 			gotoif = true;
 		}
 
-			// isNavMesh is true from the collision until the respawn, which keeps the arrival
+			// isNavMesh is true from a catch until the respawn, which keeps the arrival
 			// check from replaying "idle" over the death animation.
 			if (!isNavMesh && !mNavMeshAgent.pathPending) {
 				if (mNavMeshAgent.remainingDistance <= mNavMeshAgent.stoppingDistance) {
@@ -151,8 +151,8 @@ public class DeerBahaviour : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs once per player contact; a contact farther than 6 units only sets the flags and does
-	/// nothing more.
+	/// Runs once per player contact; a contact farther than 6 units clears the flags again and
+	/// does nothing more.
 	/// </summary>
 	IEnumerator death(){
 
@@ -210,6 +210,9 @@ public class DeerBahaviour : MonoBehaviour {
 			transform.position = new Vector3 (DeerPos [10].position.x, DeerPos [10].position.y, DeerPos [10].position.z);
 			GetComponent<UnityEngine.AI.NavMeshAgent> ().enabled = true;
 			isNavMesh = false;
+		} else {
+			isNavMesh = false;
+			isDeerDeath = false;
 		}
 			
 	}

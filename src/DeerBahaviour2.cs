@@ -216,6 +216,9 @@ public class DeerBahaviour2 : MonoBehaviour {
             transform.position = new Vector3(DeerPos[5].position.x, DeerPos[5].position.y, DeerPos[5].position.z);
             gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
             isNavMesh = false;
+        } else {
+            isNavMesh = false;
+            isDeerDeath = false;
         }
     }
     void SkipClickListener(GameObject sender) {
@@ -223,8 +226,8 @@ public class DeerBahaviour2 : MonoBehaviour {
     }
 
     /// <summary>
-    /// The death coroutine keeps running after Skip, so a skipped kill adds 5 here and 5 more when
-    /// the coroutine finishes, 10 in total.
+    /// The death coroutine keeps running after Skip, but it writes back the level it read at the
+    /// catch plus 5, so a skipped kill adds 5 in all.
     /// </summary>
     void SkipUpClickListener(GameObject sender) {
         int level = PlayerPrefs.GetInt("health_level2");

@@ -224,6 +224,7 @@ public class enemybehaviour1 : MonoBehaviour
             isDeerDeath = false;
             gotoif = true;
             isBite = false;
+            Invoke("BiteAgain", 4f);
         }
         // Sends one health-drain message per attack, then waits 3 seconds before another can be
         // sent.

@@ -215,6 +215,7 @@ public class enemybehaviour2 : MonoBehaviour {
             isDeerDeath = false;
             gotoif= true;
 			isBite = false;
+			Invoke("BiteAgain", 4.0f);
 
         }
 

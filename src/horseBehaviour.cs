@@ -141,12 +141,12 @@ public class horseBehaviour : MonoBehaviour
     }
 
     /// <summary>
-    /// Touching the horse ends the hunt, gives 7 levels, and loads the run scene after a short
+    /// The first touch ends the hunt, gives 7 levels, and loads the run scene after a short
     /// delay.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag == "Player")
+        if (other.GetComponent<Collider>().tag == "Player" && !isNavMesh)
         {
             isNavMesh = true;
             isDeerDeath = true;

@@ -184,7 +184,7 @@ public class horseBehaviour2 : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag == "Player")
+        if (other.GetComponent<Collider>().tag == "Player" && !isNavMesh)
         {
             isNavMesh = true;
             isDeerDeath = true;

@@ -125,8 +125,8 @@ public class tigerElephentMoment : MonoBehaviour
 			
 		}
 		// Distance bands run in this order every frame. Under 12 shows the bars and chases. Over
-		// 15 halts and idles. From 5 to 12 walks and faces Source. From 11 to 15 starts the
-		// wake-up cutscene once. At 5 or less it bites.
+		// 15 halts and idles. From 5 to 12, unless dead, walks and faces Source. From 11 to 15
+		// starts the wake-up cutscene once. At 5 or less it bites.
 		float dist = Vector3.Distance (Source.transform.position, transform.position);
 		
 		// The warning shows only while the player's level is below this enemy's, and only after
@@ -158,7 +158,7 @@ public class tigerElephentMoment : MonoBehaviour
 			isDeerRun = false;
 		}
 		
-		if (dist > 5 && dist <= 12) {
+		if (dist > 5 && dist <= 12 && stopper == true) {
 			justonce = true;
 			gameObject.GetComponent<Animation>().Play ("walk");
 			isDeerRun = true;
@@ -201,6 +201,7 @@ public class tigerElephentMoment : MonoBehaviour
 			isDeerDeath = false;
 			gotoif = true;
 			isBite = false;
+			Invoke ("BiteAgain", 4f);
 		}
 		
 		// The attack clip stays playing for many frames, so waitingHealth latches for 3 s and the
@@ -317,6 +318,7 @@ public class tigerElephentMoment : MonoBehaviour
 		// eaten.
 		gameObject.GetComponent<Collider>().enabled = (false);
 		gameObject.GetComponent<Collider>().isTrigger = (false);
+		gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
 		yield return new WaitForSeconds (gameObject.GetComponent<Animation>()["death"].length);
 		
 		controls.transform.position = new Vector3 (-2.25f, -11.5f, 2.337217f);
@@ -341,6 +343,7 @@ public class tigerElephentMoment : MonoBehaviour
 		gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
 		// Respawn always uses DeerPos[0], so the array needs at least one entry.
 		transform.position = new Vector3 (DeerPos [i].position.x, DeerPos [i].position.y, DeerPos [i].position.z);
+		gameObject.transform.rotation = Quaternion.Euler (0f, 0f, 0f);
 		slider.value = 0.74f;
 	}
 	

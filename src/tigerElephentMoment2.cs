@@ -162,7 +162,7 @@ using UnityEngine.UI;
                 elephentlifebar.SetActive(false);
                 isDeerRun = false;
             }
-            if (dist > 5 && dist <= 12)
+            if (dist > 5 && dist <= 12 && stopper)
             {
                 justonce = true;
                 gameObject.GetComponent<Animation>().Play("walk");
@@ -211,6 +211,7 @@ using UnityEngine.UI;
                 isDeerDeath = false;
                 gotoif = true;
                 isBite = false;
+                Invoke("BiteAgain", 4f);
             }
 
             // The player's health drops at most once per 3 s while the attack clip plays, not once
@@ -324,6 +325,7 @@ using UnityEngine.UI;
         // With the collider disabled no trigger events fire, so no strikes register while dead.
         gameObject.GetComponent<Collider>().enabled = false;
         gameObject.GetComponent<Collider>().isTrigger = false;
+        GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
         yield return new WaitForSeconds(gameObject.GetComponent<Animation>()["death"].length);
 
         controls.transform.position = new Vector3(-2.25f, -11.5f, 2.337217f);
@@ -347,6 +349,7 @@ using UnityEngine.UI;
         GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
             // Always respawns at the first entry, so DeerPos needs at least one element.
             transform.position = new Vector3(DeerPos[i].position.x, DeerPos[i].position.y, DeerPos[i].position.z);
+            gameObject.transform.rotation = Quaternion.Euler(0, 0, 0);
             // Refills the bar for the next life. The strike counts above assume this starting
             // value.
             slider.value = 0.74f;

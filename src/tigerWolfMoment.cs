@@ -118,8 +118,8 @@ public class tigerWolfMoment : MonoBehaviour
 			}
 		}
 		// Bands run in this order. Under 9 shows the bars and chases. At 13 or more it halts and
-		// sleeps. From 5 to 10 walks toward EnemyHuntPos. From 9 to 12 starts the wake-up cutscene
-		// once. At 5 or less it faces Source and bites.
+		// sleeps. From 5 to 10, unless dead, walks toward EnemyHuntPos. From 9 to 12 starts the
+		// wake-up cutscene once. At 5 or less it faces Source and bites.
 		float dist = Vector3.Distance (Source.transform.position, transform.position);
 		
 		// The warning shows only when the player's level is below the wolf's, and only after
@@ -151,7 +151,7 @@ public class tigerWolfMoment : MonoBehaviour
 			elephentlifebar.SetActive (false);
             isDeerRun = false;
 			}
-		if (dist > 5 && dist <= 10) {
+		if (dist > 5 && dist <= 10 && stopper == true) {
 			
 			justonce = true;
 			GetComponent<UnityEngine.AI.NavMeshAgent>().destination = EnemyHuntPos.position;
@@ -199,6 +199,7 @@ public class tigerWolfMoment : MonoBehaviour
 			isDeerDeath = false;
 			gotoif = true;
 			isBite = false;
+			Invoke ("BiteAgain", 4f);
 		}
 		
 		// waitingHealth latches for 3 s so the player's bar is told once per attack clip, not
@@ -316,6 +317,7 @@ public class tigerWolfMoment : MonoBehaviour
 		// eating window.
 		gameObject.GetComponent<Collider>().enabled = (false);
 		gameObject.GetComponent<Collider>().isTrigger = (false);
+		gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
 		yield return new WaitForSeconds (gameObject.GetComponent<Animation>()["Death"].length);
 		
 		Time.timeScale = 1.0f;

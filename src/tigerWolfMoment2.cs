@@ -156,7 +156,7 @@ public class tigerWolfMoment2 : MonoBehaviour
                 elephentlifebar.SetActive(false);
                 isDeerRun = false;
             }
-            if (dist > 5 && dist <= 10)
+            if (dist > 5 && dist <= 10 && stopper)
             {
                 justonce = true;
                 GetComponent<UnityEngine.AI.NavMeshAgent>().destination = EnemyHuntPos.position;
@@ -217,6 +217,7 @@ public class tigerWolfMoment2 : MonoBehaviour
                 isDeerDeath = false;
                 gotoif = true;
                 isBite = false;
+                Invoke("BiteAgain", 4f);
             }
 
             // The player's health drops at most once per 3 s while the attack clip plays.
@@ -332,6 +333,7 @@ public class tigerWolfMoment2 : MonoBehaviour
         // With the collider disabled no trigger events fire, so no strikes register while dead.
         gameObject.GetComponent<Collider>().enabled = false;
         gameObject.GetComponent<Collider>().isTrigger = false;
+        GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
         yield return new WaitForSeconds(gameObject.GetComponent<Animation>()["Death"].length);
         Time.timeScale = 1f;
         SideCamera.SetActive(false);

@@ -79,7 +79,10 @@ public class PredatorTests : Scene
 		Assert.True(b.controls.activeSelf && !b.wolfcamera.activeSelf);
 		Assert.Equal(Vector3.zero, go.transform.position);
 
-		At(player, chase);                                     // the chase, then the bite that tells the player's bar
+		At(player, chase);                                     // a hit from afar holds its bite back for 4 s; the chase, then the bite that tells the player's bar
+		Collider playerCollider = player.GetComponent<Collider>();
+		Host.Trigger(go, "OnTriggerEnter", playerCollider);
+		player.GetComponent<Animation>().Play(attack);
 		Host.Run(.3f);
 		Assert.True(go.transform.position.z > .5f);
 		float before = health.value;                           // (the big cat 2's cut-scene clip is its bite clip, and tells once already)
@@ -94,8 +97,7 @@ public class PredatorTests : Scene
 
 		Slider bar = b.slider;
 		health.value = 1;                                      // the player's attack while touching: below, at and above the level
-		Collider playerCollider = player.GetComponent<Collider>();
-		float expected = .74f;
+		float expected = bar.value;
 		for (int i = 0; i < 12; i++)
 		{
 			int level = threshold + (i < 2 ? i - 1 : 1) * (threshold / 10);
@@ -113,8 +115,15 @@ public class PredatorTests : Scene
 		{
 			Assert.Equal(.08f, Time.timeScale);                // slow-motion death, then a 5 s eat window
 			Assert.True(b.SideCamera.activeSelf);
+			Vector3 body = go.transform.position;
+			player.transform.position = body + new Vector3(0, 0, 7);   // the player steps back within chase range: the body stays as it fell
 			Assert.True(RunUntil(() => Time.timeScale == 1, 14));
 			Assert.True(b.eatbtn.activeSelf);
+			Vector3 fell = go.transform.eulerAngles;
+			Host.Run(1);
+			Assert.Equal(body, go.transform.position);
+			Assert.Equal(fell, go.transform.eulerAngles);
+			Assert.False(anim.IsPlaying("walk") || anim.IsPlaying("Walk"));
 			Assert.True(RunUntil(() => !b.eatbtn.activeSelf, 7));
 		}
 		Host.Frame();
@@ -130,6 +139,7 @@ public class PredatorTests : Scene
 		GameObject player = Arena<HealthBarManagerTiger, PlayerJoyStick>("HUDCamera", "joystick", "elephent", () => (e = Beast<tigerElephentMoment>(GameObject.Find("Player"), "Slider_elephentbar", "idle", "walk", "attack", "idleLookAround", "death")).gameObject);
 		Fight(player, e, "health_level1", 500, new[] { .07f, .1f, .2f }, 12, 20, "idle", 13, 8, "attack", "elephentRoar", .3f, "Take 001", true);
 		Assert.True(Vector3.Distance(new Vector3(100, 0, 0), e.transform.position) < 1);
+		Assert.Equal(0, e.transform.eulerAngles.z, 1);         // back on its feet
 	}
 
 	[Fact]
@@ -138,6 +148,7 @@ public class PredatorTests : Scene
 		tigerElephentMoment2 e = null;
 		GameObject player = Arena<HealthBarManagerTiger2, PlayerJoyStick>("HUDCamera2", "joystick2", "elephent", () => (e = Beast<tigerElephentMoment2>(GameObject.Find("Player"), "Slider_elephentbar", "idle", "walk", "attack", "idleLookAround", "death")).gameObject);
 		Fight(player, e, "health_level2", 500, new[] { .07f, .1f, .2f }, 12, 20, "idle", 13, 8, "attack", "elephentRoar", .3f, "Lion_Attack_Start", true);
+		Assert.Equal(0, e.transform.eulerAngles.z, 1);         // back on its feet
 	}
 
 	[Fact]
@@ -267,7 +278,9 @@ public class PredatorTests : Scene
 		}
 		Assert.Equal(1, StaticVariables.NoofAnimalsDied);
 		Assert.True(anim.IsPlaying("death"));
+		Assert.True(StaticVariables.isDeathAppear);            // until the player's attack clip has passed
 		Host.Run(1.9f);
+		Assert.False(StaticVariables.isDeathAppear);
 		Assert.True(croc);
 		Host.Run(.2f);
 		Assert.False(croc);                                    // destroyed 2 s later

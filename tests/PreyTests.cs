@@ -69,11 +69,14 @@ public class PreyTests : Scene
 		Flees(player, go, "idle", "run", targets);
 
 		Collider body = player.GetComponent<Collider>();
-		At(player, go, 10);                                    // a touch beyond 6 does nothing
+		At(player, go, 10);                                    // a touch beyond 6 does nothing: it flees on, and a later attack is no catch
 		Host.Trigger(go, "OnTriggerEnter", body);
+		player.GetComponent<Animation>().Play(attack);
 		Host.Frame();
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(deer.SideCamera.activeSelf);
+		Vector3 target = go.GetComponent<NavMeshAgent>().destination;
+		Assert.True(RunUntil(() => { At(player, go, 10); return Vector3.Distance(go.GetComponent<NavMeshAgent>().destination, target) > .01f; }, 8));
 
 		PlayerPrefs.SetInt(key, 100);
 		At(player, go, 3);                                     // within 6: slow-motion kill
@@ -102,6 +105,8 @@ public class PreyTests : Scene
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(deer.Controls.activeSelf && deer.eatbtn.activeSelf && deer.AttackButton.activeSelf);
 		Assert.False(deer.Skip.activeSelf || deer.SideCamera.activeSelf);
+		Assert.Equal(110, PlayerPrefs.GetInt(key));
+		Assert.True(RunUntil(() => !deer.eatbtn.activeSelf, 7));   // the kill, ending after the skip, adds nothing more
 		Assert.Equal(110, PlayerPrefs.GetInt(key));
 	}
 
