@@ -208,13 +208,14 @@ public class AttackButtonScript2 : MonoBehaviour {
             sliderhidden.SetActive(false);
         }
 
-        // The space key sets the same flags and half speed as the attack button, but it starts no
+        // The space key attacks as the attack button does: the same flags, half speed, and
         // Normalizing.
         if (Input.GetKeyDown("space")) {
-            Player.GetComponent<Animation>().Play("Lion_Idle");
+            Player.GetComponent<Animation>().Play("Lion_Attack_Start");
             StaticVariables.CrocodileHealth = false;
             StaticVariables.TigerAttack = true;
             Time.timeScale = .5f;
+            StartCoroutine(Normalizing());
         }
     }
 }

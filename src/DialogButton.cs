@@ -230,9 +230,9 @@ public class DialogButton: MonoBehaviour
 							
 						}
 				
-						// On the mouse path release fires even while disabled; on the touch path
-						// it does not.
-						if (TouchUp_Click_Event != null) {
+						// Release does not fire while disabled, on the mouse path as on the touch
+						// path.
+						if (!disabled && TouchUp_Click_Event != null) {
 						
 							TouchUp_Click_Event (transform.gameObject);
 						

@@ -46,7 +46,7 @@ public class DialogButton2 : MonoBehaviour
 	public event Action<GameObject> TouchDown_Click_Event;
 
 	/// <summary>
-	/// On touch, not raised while disabled; with the mouse, raised on release even when disabled.
+	/// Not raised while the button is disabled.
 	/// </summary>
 	public event Action<GameObject> TouchUp_Click_Event;
 
@@ -232,7 +232,7 @@ public class DialogButton2 : MonoBehaviour
 							render.sprite = this.texture1;
 					}
 					
-					if (TouchUp_Click_Event != null)
+					if (!disabled && TouchUp_Click_Event != null)
 					{
 						TouchUp_Click_Event(this.transform.gameObject);
 					}

@@ -75,8 +75,8 @@ public bool isWallAppear;
 		{
 			if (Input.touchCount > 0 && !isJoyStickTouched) 
 			{ 
-		     	// Only the first touch over the knob is captured. touchToWatch stores its index in
-		     	// the current touch list, which moveJoyStick reads back.
+		     	// Only the first touch over the knob is captured. touchToWatch stores its finger id,
+		     	// which moveJoyStick looks up in the current touch list.
 		     	for(int i=0; i< Input.touchCount; i ++)
 		     	{
 					if(GetComponent<GUITexture>() != null)
@@ -84,7 +84,7 @@ public bool isWallAppear;
 						if(GetComponent<GUITexture>().HitTest(Input.GetTouch(i).position))
 						{
 							isJoyStickTouched = true;
-							touchToWatch = i;
+							touchToWatch = Input.GetTouch(i).fingerId;
 							break;
 						}
 					}
@@ -116,8 +116,9 @@ public bool isWallAppear;
 	}	
 	Vector3 moveJoyStick()
 	{
-		float InputX = Input.GetTouch(touchToWatch).position.x /Screen.width;
-		float InputY = Input.GetTouch(touchToWatch).position.y /Screen.height;
+		Touch watched = System.Array.Find(Input.touches, t => t.fingerId == touchToWatch);
+		float InputX = watched.position.x /Screen.width;
+		float InputY = watched.position.y /Screen.height;
 		// The offset from the rest position is clamped to maxJoyDelta. Example: with rest at
 		// (0.1,0.1), a touch at (0.5,0.3) gives (0.4,0.2), clamped to length 0.05 ≈ (0.045,0.022).
 		Vector3 MovePosition =Vector3.ClampMagnitude(new
@@ -180,14 +181,14 @@ public bool isWallAppear;
 	}
 	public void runWalkAnim(int animIndexX)
 	{
-		if(animIndexX == 1)
+		if(animIndexX <= 1)
 		{
 			mAudioScript.playMusic(-100);	
+			playerSpeed = 1.5f;
 			player.GetComponent<Animation>().Play(AnimationClipsWalk[animIndexX]);
 		}
 		else if(animIndexX == 2 && isrunning)
 		{	
-		 	// Nothing in this class lowers playerSpeed again after a sprint.
 		 	playerSpeed = 5.0f;
 		 	player.GetComponent<Animation>()["run2"].speed = 2;	
 		 	player.GetComponent<Animation>().Play(AnimationClipsWalk[animIndexX]);

@@ -64,6 +64,7 @@ public GameObject o1,o2;
 		{
 		 	animIndex =1;
 			reduce = false;
+			isrunning = false;
 		}
 		if (Input.GetKeyDown(KeyCode.Z))
 		{
@@ -199,6 +200,7 @@ public GameObject o1,o2;
 		if(animIndexX == 1)
 		{
 			mAudioScript.playMusic(-100);					
+		 	playerSpeed = 1.5f;
 		 	player.GetComponent<Animation>()["walk"].speed = 1;
 		 	player.GetComponent<Animation>().Play(AnimationClipsWalk[animIndexX]);
 		}

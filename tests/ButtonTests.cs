@@ -44,9 +44,9 @@ public class ButtonTests : Scene
 		Host.Frame();
 		Assert.Equal(2, said.Count);
 
-		button.SetDisable(true);                   // disabled: no press, but the mouse release still fires
+		button.SetDisable(true);                   // disabled: neither press nor release
 		Click(button.gameObject, cam);
-		Assert.Equal(new[] { "down Play", "up Play", "up Play" }, said);
+		Assert.Equal(new[] { "down Play", "up Play" }, said);
 	}
 
 	[Fact]

@@ -10,7 +10,7 @@ public class PlayerTests : Scene
 	static void TouchAt(Vector2 at, TouchPhase phase)
 	{
 		Host.touches.Clear();
-		Host.touches.Add(new Touch { position = at, phase = phase });
+		Host.touches.Add(new Touch { position = at, phase = phase, fingerId = 1 });
 	}
 
 	[Fact]
@@ -22,10 +22,11 @@ public class PlayerTests : Scene
 		var stick = Knob<PlayerJoyStick>(player, j => j.runButton = Obj("run"));
 		Host.Frame();
 
-		TouchAt(Screen01(.1f, .1f), TouchPhase.Began);               // on the knob
-		Host.Frame();
+		Host.touches.Add(new Touch { position = Screen01(.8f, .8f), phase = TouchPhase.Began });
+		Host.touches.Add(new Touch { position = Screen01(.1f, .1f), phase = TouchPhase.Began, fingerId = 1 });
+		Host.Frame();                                                 // the second finger on the knob
 		Assert.True(stick.isJoyStickTouched);
-		TouchAt(Screen01(.3f, .1f), TouchPhase.Moved);               // dragged right: clamped to 0.05, walks and turns
+		TouchAt(Screen01(.3f, .1f), TouchPhase.Moved);               // the first lifts, the knob finger drags right: clamped to 0.05, walks and turns
 		Host.Run(1);
 		Assert.Equal(.15f, stick.transform.position.x, 3);
 		Assert.True(player.GetComponent<Animation>().IsPlaying("walk"));
@@ -55,7 +56,7 @@ public class PlayerTests : Scene
 		player.transform.rotation = Quaternion.identity;
 		player.transform.position = Vector3.zero;
 		Host.Run(1);
-		Assert.InRange(player.transform.position.z, -2.6f, -2.4f);   // -0.5 * 5: the sprint's player speed stays
+		Assert.InRange(player.transform.position.z, -.8f, -.7f);     // -0.5 * 1.5: walking speed again after the sprint
 
 		Host.touches.Clear();                                         // lifted: the knob comes back, idle
 		Host.Frame();
@@ -63,6 +64,9 @@ public class PlayerTests : Scene
 		Assert.Equal(.1f, stick.transform.position.x, 4);
 		Assert.True(player.GetComponent<Animation>().IsPlaying("idle"));
 		Assert.False(SourceOf(sound, "runningSound").isPlaying);
+		TouchAt(Screen01(.1f, .065f), TouchPhase.Began);             // a touch low on the knob backs up with the walk clip
+		Host.Run(.2f);
+		Assert.True(player.GetComponent<Animation>().IsPlaying("walk"));
 	}
 
 	[Fact]
@@ -91,6 +95,14 @@ public class PlayerTests : Scene
 		Host.keysHeld.Clear();
 		Host.Frame();
 		Assert.False(stick.isrunning);
+		Host.keysHeld.Add(KeyCode.Z);                                 // Z held until stamina runs out: walks again at 1.5 * 0.7 units a second
+		Host.Run(3);
+		Assert.False(stick.isrunning);
+		Assert.True(player.GetComponent<Animation>().IsPlaying("walk"));
+		float z = player.transform.position.z;
+		Host.Run(1);
+		Assert.InRange(player.transform.position.z - z, .9f, 1.1f);
+		Host.keysHeld.Clear();
 
 		Host.mouseHeld = false;                                       // released: the knob comes back, idle
 		Host.Frame();

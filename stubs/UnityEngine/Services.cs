@@ -25,6 +25,7 @@ namespace UnityEngine
 		public static Vector3 acceleration { get { return Host.acceleration; } }
 		public static int touchCount { get { return Host.touches.Count; } }
 		public static Touch GetTouch(int index) { return Host.touches[index]; }
+		public static Touch[] touches { get { return Host.touches.ToArray(); } }
 
 		public static bool GetMouseButton(int button) { return button == 0 && Host.frameMouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && Host.mouseDown; }
