@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 4: the sprite buttons DialogButton and DialogButton2.</summary>
+/// <summary>The sprite buttons DialogButton and DialogButton2.</summary>
 public class ButtonTests : Scene
 {
 	[Fact] public void DialogButtonPressesAndReleases() { PressAndRelease<DialogButton>("HUDCamera"); }

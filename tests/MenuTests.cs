@@ -3,7 +3,7 @@ using ChartboostSDK;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 3, 5 to 9: the menus and screens.</summary>
+/// <summary>The menus and screens.</summary>
 public class MenuTests : Scene
 {
 	static dynamic Menu<T>(string hud, out AudioListenerScript sound) where T : MonoBehaviour, new()

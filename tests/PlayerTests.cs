@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 11 to 13 and 15: the joysticks, attack and eat, and the small movers.</summary>
+/// <summary>The joysticks, attack and eat, and the small movers.</summary>
 public class PlayerTests : Scene
 {
 	static Vector2 Screen01(float x, float y) { return new Vector2(x * Screen.width, y * Screen.height); }

@@ -5,7 +5,7 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 14 and 16 to 19: the player's health bar, the elephant, the wolf, the big cats and the crocodile.</summary>
+/// <summary>The player's health bar, the elephant, the wolf, the big cats and the crocodile.</summary>
 public class PredatorTests : Scene
 {
 	static readonly string[] PlayerClips = { "idle", "walk", "run2", "Take 001", "Lion_Idle", "Lion_Attack_Start", "attackNail", "attack" };

@@ -4,7 +4,7 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 20 to 22: the deer, the horse and the trigger animations.</summary>
+/// <summary>The deer, the horse and the trigger animations.</summary>
 public class PreyTests : Scene
 {
 	/// <summary>The player's side of the scene and the animal at the origin; DeerPos[i] stands at (10 + 2 i, 0, 0).</summary>

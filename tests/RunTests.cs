@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 23 to 29: the run scene, the horse chase, coins, fence and end rock, the failed run, water and scenery.</summary>
+/// <summary>The run scene, the horse chase, coins, fence and end rock, the failed run, water and scenery.</summary>
 public class RunTests : Scene
 {
 	static GameObject Runner()

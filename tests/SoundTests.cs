@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 10: AudioListenerScript and AudioListenerScript2 build one source per clip and play them by code.</summary>
+/// <summary>AudioListenerScript and AudioListenerScript2 build one source per clip and play them by code.</summary>
 public class SoundTests : Scene
 {
 	[Fact] public void AudioListenerScriptPlaysByCode() { PlaysByCode<AudioListenerScript>(); }
