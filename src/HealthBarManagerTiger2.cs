@@ -109,8 +109,8 @@ public class HealthBarManagerTiger2 : MonoBehaviour {
 	/// the zero check runs.
 	/// </summary>
 	void HealthManagerZebra(){
-		int txtt = PlayerPrefs.GetInt ("health_level2");
-		if (txtt > StaticVariables.health_level_deer && zeb) {
+		int level = PlayerPrefs.GetInt ("health_level2");
+		if (level > StaticVariables.health_level_deer && zeb) {
 			zeb = false;
 			
 			// zeb stays false until the getHit clip length passes, so repeated calls during that
@@ -124,8 +124,8 @@ public class HealthBarManagerTiger2 : MonoBehaviour {
 		}
 	}
 	void HealthManagerHorse(){
-		int txtt = PlayerPrefs.GetInt ("health_level2");
-		if (txtt > StaticVariables.health_level_deer && hor) {
+		int level = PlayerPrefs.GetInt ("health_level2");
+		if (level > StaticVariables.health_level_deer && hor) {
 			hor = false;
 			
 			slider.value = slider.value - 0.02f;
@@ -140,22 +140,22 @@ public class HealthBarManagerTiger2 : MonoBehaviour {
 	
 	void HealthManagerTiger(){
 		
-		int txtt = PlayerPrefs.GetInt ("health_level2");
+		int level = PlayerPrefs.GetInt ("health_level2");
 		// Damage shrinks as the stored level rises: 0.3 below the tiger threshold, 0.2 at it, 0.09
 		// above. Example: from full, 0.3 hits give 1 → 0.7 → 0.4 → 0.1 → 0 on the fourth.
-		if (txtt < StaticVariables.health_level_tiger && tig) {
+		if (level < StaticVariables.health_level_tiger && tig) {
 			tig = false;
 			
 			slider.value = slider.value - 0.3f;
 			lifeRange =lifeRange - 0.3f;
 			StartCoroutine(NormalizingTiger());
-		} else if (txtt == StaticVariables.health_level_tiger && tig) {
+		} else if (level == StaticVariables.health_level_tiger && tig) {
 			
 			tig = false;
 			slider.value = slider.value - 0.2f;
 			lifeRange =lifeRange - 0.2f;
 			StartCoroutine (NormalizingTiger ());
-		} else if (txtt > StaticVariables.health_level_tiger && tig) {
+		} else if (level > StaticVariables.health_level_tiger && tig) {
 			
 			tig = false;
 			slider.value = slider.value - 0.09f;
@@ -171,8 +171,8 @@ public class HealthBarManagerTiger2 : MonoBehaviour {
 	}
 	void HealthManagerWolf(){
 		
-		int txtt = PlayerPrefs.GetInt ("health_level2");
-		if (txtt < StaticVariables.health_level_wolf && wol) {
+		int level = PlayerPrefs.GetInt ("health_level2");
+		if (level < StaticVariables.health_level_wolf && wol) {
 			
 			wol = false;
 			
@@ -181,12 +181,12 @@ public class HealthBarManagerTiger2 : MonoBehaviour {
 			// defeat.
 			lifeRange =lifeRange - 0.3f;
 			StartCoroutine(NormalizingWolf());
-		} else if (txtt == StaticVariables.health_level_wolf && wol) {
+		} else if (level == StaticVariables.health_level_wolf && wol) {
 			wol = false;
 			slider.value = slider.value - 0.1f;
 			lifeRange =lifeRange - 0.2f;
 			StartCoroutine(NormalizingWolf());
-		} else if (txtt > StaticVariables.health_level_wolf && wol) {
+		} else if (level > StaticVariables.health_level_wolf && wol) {
 			wol = false;
 			slider.value = slider.value - 0.09f;
 			lifeRange =lifeRange - 0.09f;
@@ -200,22 +200,22 @@ public class HealthBarManagerTiger2 : MonoBehaviour {
 	}
 	void HealthManagerLion(){
 		
-		int txtt = PlayerPrefs.GetInt ("health_level2");
+		int level = PlayerPrefs.GetInt ("health_level2");
 		// Lion damage uses the tiger threshold.
-		if (txtt < StaticVariables.health_level_tiger && lin) {
+		if (level < StaticVariables.health_level_tiger && lin) {
 			
 			lin = false;
 			
 			slider.value = slider.value - 0.3f;
 			lifeRange =lifeRange - 0.3f;
 			StartCoroutine(NormalizingLion());
-		} else if (txtt == StaticVariables.health_level_tiger && lin) {
+		} else if (level == StaticVariables.health_level_tiger && lin) {
 			
 			lin = false;
 			slider.value = slider.value - 0.2f;
 			lifeRange =lifeRange - 0.2f;
 			StartCoroutine (NormalizingLion ());
-		} else if (txtt > StaticVariables.health_level_tiger && lin) {
+		} else if (level > StaticVariables.health_level_tiger && lin) {
 			
 			lin = false;
 			slider.value = slider.value - 0.09f;
@@ -235,20 +235,20 @@ public class HealthBarManagerTiger2 : MonoBehaviour {
 		
 		// PlayerPrefs.GetInt gives 0 when the key was never saved, which counts as below every
 		// threshold, so the heaviest damage applies.
-		int txtt = PlayerPrefs.GetInt ("health_level2");
-		if (txtt < StaticVariables.health_level_elephent && elep) {
+		int level = PlayerPrefs.GetInt ("health_level2");
+		if (level < StaticVariables.health_level_elephent && elep) {
 		
 			elep = false;
 			lifeRange =lifeRange - 0.2f;
 			slider.value = slider.value - 0.3f;
 			
 			StartCoroutine(Normalizing());
-		} else if (txtt == StaticVariables.health_level_elephent && elep) {
+		} else if (level == StaticVariables.health_level_elephent && elep) {
 			elep = false;
 			slider.value = slider.value - 0.1f;
 			lifeRange =lifeRange - 0.2f;
 			StartCoroutine(Normalizing());
-		} else if (txtt > StaticVariables.health_level_elephent && elep) {
+		} else if (level > StaticVariables.health_level_elephent && elep) {
 			elep = false;
 			slider.value = slider.value - 0.09f;
 			lifeRange =lifeRange - 0.09f;

@@ -97,8 +97,8 @@ public class HealthBarManagerTiger3 : MonoBehaviour {
 	
 	void HealthManagerZebra(){
 		// A missing key reads as 0, which fails this check, so zebra hits then do no damage.
-		int txtt = PlayerPrefs.GetInt ("health_level1");
-		if (txtt > StaticVariables.health_level_deer && zeb) {
+		int level = PlayerPrefs.GetInt ("health_level1");
+		if (level > StaticVariables.health_level_deer && zeb) {
 			zeb = false;
 			
 			slider.value = slider.value - 0.05f;
@@ -110,8 +110,8 @@ public class HealthBarManagerTiger3 : MonoBehaviour {
 		}
 	}
 	void HealthManagerHorse(){
-		int txtt = PlayerPrefs.GetInt ("health_level1");
-		if (txtt > StaticVariables.health_level_deer && hor) {
+		int level = PlayerPrefs.GetInt ("health_level1");
+		if (level > StaticVariables.health_level_deer && hor) {
 			hor = false;
 			
 			slider.value = slider.value - 0.02f;
@@ -126,21 +126,21 @@ public class HealthBarManagerTiger3 : MonoBehaviour {
 	
 	void HealthManagerTiger(){
 		
-		int txtt = PlayerPrefs.GetInt ("health_level1");
+		int level = PlayerPrefs.GetInt ("health_level1");
 		// 0.3, 0.2 or 0.09 damage below, at or above the tiger threshold.
-		if (txtt < StaticVariables.health_level_tiger && tig) {
+		if (level < StaticVariables.health_level_tiger && tig) {
 			tig = false;
 			
 			slider.value = slider.value - 0.3f;
 			lifeRange =lifeRange - 0.3f;
 			StartCoroutine(NormalizingTiger());
-		} else if (txtt == StaticVariables.health_level_tiger && tig) {
+		} else if (level == StaticVariables.health_level_tiger && tig) {
 			
 			tig = false;
 			slider.value = slider.value - 0.2f;
 			lifeRange =lifeRange - 0.2f;
 			StartCoroutine (NormalizingTiger ());
-		} else if (txtt > StaticVariables.health_level_tiger && tig) {
+		} else if (level > StaticVariables.health_level_tiger && tig) {
 			
 			tig = false;
 			slider.value = slider.value - 0.09f;
@@ -156,8 +156,8 @@ public class HealthBarManagerTiger3 : MonoBehaviour {
 	}
 	void HealthManagerWolf(){
 		
-		int txtt = PlayerPrefs.GetInt ("health_level1");
-		if (txtt < StaticVariables.health_level_wolf && wol) {
+		int level = PlayerPrefs.GetInt ("health_level1");
+		if (level < StaticVariables.health_level_wolf && wol) {
 			
 			wol = false;
 			
@@ -165,12 +165,12 @@ public class HealthBarManagerTiger3 : MonoBehaviour {
 			// Slider and lifeRange fall by different amounts; only slider.value ends the level.
 			lifeRange =lifeRange - 0.3f;
 			StartCoroutine(NormalizingWolf());
-		} else if (txtt == StaticVariables.health_level_wolf && wol) {
+		} else if (level == StaticVariables.health_level_wolf && wol) {
 			wol = false;
 			slider.value = slider.value - 0.1f;
 			lifeRange =lifeRange - 0.2f;
 			StartCoroutine(NormalizingWolf());
-		} else if (txtt > StaticVariables.health_level_wolf && wol) {
+		} else if (level > StaticVariables.health_level_wolf && wol) {
 			wol = false;
 			slider.value = slider.value - 0.09f;
 			lifeRange =lifeRange - 0.09f;
@@ -184,21 +184,21 @@ public class HealthBarManagerTiger3 : MonoBehaviour {
 	}
 	void HealthManagerLion(){
 		
-		int txtt = PlayerPrefs.GetInt ("health_level1");
-		if (txtt < StaticVariables.health_level_tiger && lin) {
+		int level = PlayerPrefs.GetInt ("health_level1");
+		if (level < StaticVariables.health_level_tiger && lin) {
 			
 			lin = false;
 			
 			slider.value = slider.value - 0.3f;
 			lifeRange =lifeRange - 0.3f;
 			StartCoroutine(NormalizingLion());
-		} else if (txtt == StaticVariables.health_level_tiger && lin) {
+		} else if (level == StaticVariables.health_level_tiger && lin) {
 			
 			lin = false;
 			slider.value = slider.value - 0.2f;
 			lifeRange =lifeRange - 0.2f;
 			StartCoroutine (NormalizingLion ());
-		} else if (txtt > StaticVariables.health_level_tiger && lin) {
+		} else if (level > StaticVariables.health_level_tiger && lin) {
 			
 			lin = false;
 			slider.value = slider.value - 0.09f;
@@ -215,20 +215,20 @@ public class HealthBarManagerTiger3 : MonoBehaviour {
 	}
 	void HealthManager(){
 		
-		int txtt = PlayerPrefs.GetInt ("health_level1");
-		if (txtt < StaticVariables.health_level_elephent && elep) {
+		int level = PlayerPrefs.GetInt ("health_level1");
+		if (level < StaticVariables.health_level_elephent && elep) {
 			
 			elep = false;
 			lifeRange =lifeRange - 0.2f;
 			slider.value = slider.value - 0.3f;
 			
 			StartCoroutine(Normalizing());
-		} else if (txtt == StaticVariables.health_level_elephent && elep) {
+		} else if (level == StaticVariables.health_level_elephent && elep) {
 			elep = false;
 			slider.value = slider.value - 0.1f;
 			lifeRange =lifeRange - 0.2f;
 			StartCoroutine(Normalizing());
-		} else if (txtt > StaticVariables.health_level_elephent && elep) {
+		} else if (level > StaticVariables.health_level_elephent && elep) {
 			elep = false;
 			slider.value = slider.value - 0.09f;
 			lifeRange =lifeRange - 0.09f;

@@ -73,8 +73,8 @@ public class enemybehaviour2 : MonoBehaviour {
 		// The stored level is compared to StaticVariables.health_level_tiger each frame; above it
 		// a hit costs 0.2, equal costs 0.1, below costs 0.04, so from 0.74 a weaker player needs
 		// 19 hits against 4.
-		int temp = PlayerPrefs.GetInt ("health_level2");
-		if (temp > StaticVariables.health_level_tiger && gotoif) {
+		int level = PlayerPrefs.GetInt ("health_level2");
+		if (level > StaticVariables.health_level_tiger && gotoif) {
 
 			slider.value = slider.value - 0.2f;
 			Health = Health - .2f;
@@ -86,8 +86,8 @@ public class enemybehaviour2 : MonoBehaviour {
 				zebraslider.SetActive (false);
 				Red.SetActive (false);
 				// A kill adds 15 to the stored level before respawning, e.g. 1000 becomes 1015.
-				temp = temp+15;
-				PlayerPrefs.SetInt ("health_level2", temp);
+				level = level+15;
+				PlayerPrefs.SetInt ("health_level2", level);
 				// Random.Range with ints excludes the upper bound, so DeerPos needs at least 9
 				// entries or this indexes past the array.
 				int rn = UnityEngine.Random.Range(0, 9);
@@ -100,15 +100,15 @@ public class enemybehaviour2 : MonoBehaviour {
 				slider.value= 0.74f;
 			}
 		} 
-		else if (temp == StaticVariables.health_level_tiger && gotoif) {
+		else if (level == StaticVariables.health_level_tiger && gotoif) {
 			slider.value = slider.value - 0.1f;
             Health = Health - .1f;
 			gotoif = false;
 			if (slider.value <= 0) {
 				zebraslider.SetActive (false);
 				Red.SetActive (false);
-				temp = temp+15;
-				PlayerPrefs.SetInt ("health_level2", temp);
+				level = level+15;
+				PlayerPrefs.SetInt ("health_level2", level);
 				int rn = UnityEngine.Random.Range(0, 9);
 				gameObject.GetComponent<Animation>().Play("run");
 				gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled= true;
@@ -117,7 +117,7 @@ public class enemybehaviour2 : MonoBehaviour {
 				slider.value= 0.74f;
 			}
         }
-        else if (temp < StaticVariables.health_level_tiger && gotoif)
+        else if (level < StaticVariables.health_level_tiger && gotoif)
         {
             slider.value = slider.value - 0.04f;
             Health = Health - .04f;
@@ -127,8 +127,8 @@ public class enemybehaviour2 : MonoBehaviour {
 			zebraslider.SetActive (false);
                 Red.SetActive (false);
                 
-                temp = temp+15;
-                PlayerPrefs.SetInt("health_level2", temp);
+                level = level+15;
+                PlayerPrefs.SetInt("health_level2", level);
                 int rn = UnityEngine.Random.Range(0, 9);
 
                 gameObject.GetComponent<Animation>().Play("run");
@@ -143,7 +143,7 @@ public class enemybehaviour2 : MonoBehaviour {
         Distance = Vector3.Distance(Source.transform.position, this.gameObject.transform.position);
         // The low-energy warning shows only while the player is weaker, within 20 units, and the
         // walk band has been entered since the last time the distance went above 36.
-        if (temp<StaticVariables.health_level_tiger && Distance < 20 && justonce){
+        if (level<StaticVariables.health_level_tiger && Distance < 20 && justonce){
 			lowenergy.SetActive (true);
 		}
         else

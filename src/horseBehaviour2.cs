@@ -95,8 +95,8 @@ public class horseBehaviour2 : MonoBehaviour
 
     void Update()
     {
-		int temp = PlayerPrefs.GetInt ("health_level2");
-        if (temp > StaticVariables.health_level_horse && gotoif)
+		int level = PlayerPrefs.GetInt ("health_level2");
+        if (level > StaticVariables.health_level_horse && gotoif)
         {
             
 
@@ -104,7 +104,7 @@ public class horseBehaviour2 : MonoBehaviour
 
 			gotoif = false;
 			this.GetComponent<Animation>().Play("death");
-			PlayerPrefs.SetInt ("health_level2", temp);
+			PlayerPrefs.SetInt ("health_level2", level);
 			InitializeDeath ();
 
             if (zebralifebar.activeSelf)
@@ -198,9 +198,9 @@ public class horseBehaviour2 : MonoBehaviour
 
     IEnumerator death1()
     {
-        int temp = PlayerPrefs.GetInt("health_level2");
-        temp = temp + 7;
-        PlayerPrefs.SetInt("health_level2", temp);
+        int level = PlayerPrefs.GetInt("health_level2");
+        level = level + 7;
+        PlayerPrefs.SetInt("health_level2", level);
         a = "lion";
         yield return new WaitForSeconds(.2f);
         loadingquest.SetActive(true);
@@ -221,7 +221,7 @@ public class horseBehaviour2 : MonoBehaviour
     void SkipUpClickListener(GameObject sender)
     {
         mAudioScript.stopWalkingSound();
-        int temp = PlayerPrefs.GetInt("health_level2");
+        int level = PlayerPrefs.GetInt("health_level2");
 
         mAudioScript.stopWalkingSound();
         skip.SetActive(false);
@@ -241,8 +241,8 @@ public class horseBehaviour2 : MonoBehaviour
         skip.SetActive(false);
         StartCoroutine(Normalizing());
         // Skipping also adds 7 to the stored level, the same amount as a catch.
-        temp = temp + 7;
-        PlayerPrefs.SetInt("health_level2", temp);
+        level = level + 7;
+        PlayerPrefs.SetInt("health_level2", level);
 
     }
 
