@@ -110,9 +110,7 @@ public class CrocodileBehaviour: MonoBehaviour
 			// starts the death.
 			Health = Health - 50;
 			
-			float H = (float)Health;
-			
-			H = (H /100);
+			float H = Health / 100;
 			
 			if (H < 0)
 			{

@@ -29,7 +29,7 @@ public class CrocodileBehaviour2 : MonoBehaviour {
 
     private bool DeathTrue;
 
-    private float Health = (100);
+    private float Health = 100;
 
     AudioListenerScript mAudioScript;
 
@@ -88,9 +88,8 @@ public class CrocodileBehaviour2 : MonoBehaviour {
         // isDeerDeath. Clearing the flag limits it to one hit per contact.
         if (Source.GetComponent<Animation>().IsPlaying("attackNail") && isDeerDeath) {
             isDeerDeath = false;
-            Health = Health - (50);
-            float calHealth = Health;
-            calHealth = calHealth / 100;
+            Health = Health - 50;
+            float calHealth = Health / 100;
             if (calHealth < 0)
                 Red.SetActive(false);
 

@@ -207,7 +207,7 @@ public class DeerBahaviour : MonoBehaviour {
 			GetComponent<Collider>().enabled = true;
 			GetComponent<Collider>().isTrigger = true;
 
-			transform.position = new Vector3 (DeerPos [10].position.x, DeerPos [10].position.y, DeerPos [10].position.z);
+			transform.position = DeerPos [10].position;
 			GetComponent<UnityEngine.AI.NavMeshAgent> ().enabled = true;
 			isNavMesh = false;
 		} else {

@@ -213,7 +213,7 @@ public class DeerBahaviour2 : MonoBehaviour {
             i = Random.Range(0, 4);
             gameObject.GetComponent<Collider>().enabled = true;
             gameObject.GetComponent<Collider>().isTrigger = true;
-            transform.position = new Vector3(DeerPos[5].position.x, DeerPos[5].position.y, DeerPos[5].position.z);
+            transform.position = DeerPos[5].position;
             gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
             isNavMesh = false;
         } else {

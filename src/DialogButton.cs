@@ -51,7 +51,7 @@ public class DialogButton: MonoBehaviour
 		py = gameObject.transform.localScale.y;
 
 
-		render = (SpriteRenderer) gameObject.GetComponent<SpriteRenderer> ().GetComponent<Renderer>();
+		render = gameObject.GetComponent<SpriteRenderer> ();
 
 
 

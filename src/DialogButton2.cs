@@ -76,7 +76,7 @@ public class DialogButton2 : MonoBehaviour
 		// return to the adjusted scale, not the scene scale.
 		px = transform.localScale.x;
 		py = transform.localScale.y;
-		render = transform.gameObject.GetComponent<SpriteRenderer> ().GetComponent<Renderer>() as SpriteRenderer;
+		render = transform.gameObject.GetComponent<SpriteRenderer> ();
 	
 	}
 

@@ -75,7 +75,6 @@ void resumeUpClickListener(GameObject sender)
 		// Only resume restores timeScale to 1; restart and main menu leave it as it is.
 		Time.timeScale=1;
 		StaticVariables.game_Pause = false;
-		int soundResult = PlayerPrefs.GetInt("sound");
 		PauseObj.SetActive(false);
 		Controls.SetActive(true);			
 	}	

@@ -86,7 +86,7 @@ public GameObject o1,o2;
 				 {
 					 if(GetComponent<GUITexture>().HitTest(Input.GetTouch(i).position) && isJoyStickTouched==false)
 					 {
-					 	 TouchPosition =(Vector3)Input.GetTouch(i).position;					
+					 	 TouchPosition =Input.GetTouch(i).position;					
 						 isJoyStickTouched = true;	
 						 fingerId = Input.GetTouch(i).fingerId;
 					 }

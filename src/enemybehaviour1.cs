@@ -91,11 +91,10 @@ public class enemybehaviour1 : MonoBehaviour
                 Red.SetActive(false);
                 health_level_player1 = health_level_player1 + 15;
                 PlayerPrefs.SetInt("health_level1", health_level_player1);
-                int index = 0;
                 gameObject.GetComponent<Animation>().Play("Lion_Run");
                 gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
                 // Always uses index 0, so DeerPos must have at least one entry.
-                transform.position = new Vector3(DeerPos[index].position.x, DeerPos[index].position.y, DeerPos[index].position.z);
+                transform.position = DeerPos[0].position;
                 Health = 0.741129f;
                 slider.value = 0.74f;
             }
@@ -115,10 +114,9 @@ public class enemybehaviour1 : MonoBehaviour
                 Red.SetActive(false);
                 health_level_player1 = health_level_player1 + 15;
                 PlayerPrefs.SetInt("health_level1", health_level_player1);
-                int index1 = 0;
                 gameObject.GetComponent<Animation>().Play("Lion_Run");
                 gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
-                transform.position = new Vector3(DeerPos[index1].position.x, DeerPos[index1].position.y, DeerPos[index1].position.z);
+                transform.position = DeerPos[0].position;
                 Health = 0.741129f;
                 slider.value = 0.74f;
             }
@@ -138,10 +136,9 @@ public class enemybehaviour1 : MonoBehaviour
                 Red.SetActive(false);
                 health_level_player1 = health_level_player1 + 15;
                 PlayerPrefs.SetInt("health_level1", health_level_player1);
-                int index2 = 0;
                 gameObject.GetComponent<Animation>().Play("Lion_Run");
                 gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
-                transform.position = new Vector3(DeerPos[index2].position.x, DeerPos[index2].position.y, DeerPos[index2].position.z);
+                transform.position = DeerPos[0].position;
                 Health = 0.741129f;
                 slider.value = 0.74f;
             }
@@ -348,7 +345,6 @@ public class enemybehaviour1 : MonoBehaviour
         eatbtn.SetActive(true);
         controls.transform.position = new Vector3(-2.25f, -11.5f, 2.337217f);
         GetComponent<Animation>().Stop();
-        int index = 0;
         Time.timeScale = 1f;
         SideCamera.SetActive(false);
         // Turned 90 degrees on z so the lion lies on its side.
@@ -362,7 +358,7 @@ public class enemybehaviour1 : MonoBehaviour
         // The trigger is restored before the respawn so contact detection works again.
         GetComponent<Collider>().isTrigger = true;
         GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
-        transform.position = new Vector3(DeerPos[index].position.x, DeerPos[index].position.y, DeerPos[index].position.z);
+        transform.position = DeerPos[0].position;
         transform.rotation = Quaternion.Euler(0, 0, 0);
         Health = 0.741129f;
         slider.value = 0.74f;

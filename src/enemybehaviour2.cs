@@ -93,7 +93,7 @@ public class enemybehaviour2 : MonoBehaviour {
 				int rn = UnityEngine.Random.Range(0, 9);
 				gameObject.GetComponent<Animation>().Play("run");
 				gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled= true;
-				transform.position = new Vector3(DeerPos[rn].position.x, DeerPos[rn].position.y, DeerPos[rn].position.z);
+				transform.position = DeerPos[rn].position;
 				Health = 0.741129f;
 				// Health and the slider are reset together so the next fight starts from a full
 				// bar.
@@ -112,7 +112,7 @@ public class enemybehaviour2 : MonoBehaviour {
 				int rn = UnityEngine.Random.Range(0, 9);
 				gameObject.GetComponent<Animation>().Play("run");
 				gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled= true;
-				transform.position = new Vector3(DeerPos[rn].position.x, DeerPos[rn].position.y, DeerPos[rn].position.z);
+				transform.position = DeerPos[rn].position;
 				Health = 0.741129f;
 				slider.value= 0.74f;
 			}
@@ -133,7 +133,7 @@ public class enemybehaviour2 : MonoBehaviour {
 
                 gameObject.GetComponent<Animation>().Play("run");
                 gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
-                transform.position = new Vector3(DeerPos[rn].position.x, DeerPos[rn].position.y, DeerPos[rn].position.z);
+                transform.position = DeerPos[rn].position;
                 Health = 0.741129f;
                 slider.value= 0.74f;
             }
@@ -349,7 +349,7 @@ public class enemybehaviour2 : MonoBehaviour {
 		this.gameObject.GetComponent<Collider> ().enabled = true;
 		this.gameObject.GetComponent<Collider> ().isTrigger = true;
 		this.gameObject.GetComponent<UnityEngine.AI.NavMeshAgent> ().enabled = true;
-		this.transform.position = new Vector3(DeerPos[rn].position.x, DeerPos[rn].position.y, DeerPos[rn].position.z);
+		this.transform.position = DeerPos[rn].position;
 		this.gameObject.transform.rotation = Quaternion.Euler(0,0,0);
 		Health = 0.741129f;
 		slider.value= 0.74f;

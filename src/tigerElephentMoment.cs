@@ -61,7 +61,7 @@ public class tigerElephentMoment : MonoBehaviour
 		eatbtn.SetActive (false);
 		eatbar.SetActive (false);
 		slider = GameObject.Find ("Slider_elephentbar").GetComponent<Slider> ();
-		slider.interactable = (false);
+		slider.interactable = false;
 		mAudioScript = GameObject.Find ("HUDCamera").GetComponent<AudioListenerScript> ();
 		zebraslider.SetActive (false);
 		elephentlifebar.SetActive (false);
@@ -316,14 +316,13 @@ public class tigerElephentMoment : MonoBehaviour
 		
 		// With the collider off, no trigger contact or new hit can happen while dying or being
 		// eaten.
-		gameObject.GetComponent<Collider>().enabled = (false);
-		gameObject.GetComponent<Collider>().isTrigger = (false);
+		gameObject.GetComponent<Collider>().enabled = false;
+		gameObject.GetComponent<Collider>().isTrigger = false;
 		gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
 		yield return new WaitForSeconds (gameObject.GetComponent<Animation>()["death"].length);
 		
 		controls.transform.position = new Vector3 (-2.25f, -11.5f, 2.337217f);
 		
-		var i = 0;
 		Time.timeScale = 1.0f;
 		Controls.SetActive (true);
 		runbutton.SetActive (true);
@@ -338,11 +337,11 @@ public class tigerElephentMoment : MonoBehaviour
 		eatbar.SetActive (false);
 		StaticVariables.hidethings = 0;
 		stopper = true;
-		gameObject.GetComponent<Collider>().enabled = (true);
-		gameObject.GetComponent<Collider>().isTrigger = (true);
+		gameObject.GetComponent<Collider>().enabled = true;
+		gameObject.GetComponent<Collider>().isTrigger = true;
 		gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
 		// Respawn always uses DeerPos[0], so the array needs at least one entry.
-		transform.position = new Vector3 (DeerPos [i].position.x, DeerPos [i].position.y, DeerPos [i].position.z);
+		transform.position = DeerPos[0].position;
 		gameObject.transform.rotation = Quaternion.Euler (0f, 0f, 0f);
 		slider.value = 0.74f;
 	}

@@ -329,7 +329,6 @@ using UnityEngine.UI;
         yield return new WaitForSeconds(gameObject.GetComponent<Animation>()["death"].length);
 
         controls.transform.position = new Vector3(-2.25f, -11.5f, 2.337217f);
-        int i = 0;
         Time.timeScale = 1f;
             Controls.SetActive(true);
         runbutton.SetActive(true);
@@ -348,7 +347,7 @@ using UnityEngine.UI;
         gameObject.GetComponent<Collider>().isTrigger = true;
         GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
             // Always respawns at the first entry, so DeerPos needs at least one element.
-            transform.position = new Vector3(DeerPos[i].position.x, DeerPos[i].position.y, DeerPos[i].position.z);
+            transform.position = DeerPos[0].position;
             gameObject.transform.rotation = Quaternion.Euler(0, 0, 0);
             // Refills the bar for the next life. The strike counts above assume this starting
             // value.

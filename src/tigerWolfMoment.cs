@@ -60,7 +60,7 @@ public class tigerWolfMoment : MonoBehaviour
 		eatbtn.SetActive (false);
 		eatbar.SetActive (false);
 		slider = GameObject.Find ("Slider_wolfbar").GetComponent<Slider> ();
-		slider.interactable = (false);
+		slider.interactable = false;
 		mAudioScript = GameObject.Find ("HUDCamera").GetComponent<AudioListenerScript> ();
 		zebraslider.SetActive (false);
 		elephentlifebar.SetActive (false);
@@ -315,8 +315,8 @@ public class tigerWolfMoment : MonoBehaviour
 		
 		// Disabling the collider stops trigger contacts and hits while dying and during the 5 s
 		// eating window.
-		gameObject.GetComponent<Collider>().enabled = (false);
-		gameObject.GetComponent<Collider>().isTrigger = (false);
+		gameObject.GetComponent<Collider>().enabled = false;
+		gameObject.GetComponent<Collider>().isTrigger = false;
 		gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
 		yield return new WaitForSeconds (gameObject.GetComponent<Animation>()["Death"].length);
 		
@@ -333,12 +333,11 @@ public class tigerWolfMoment : MonoBehaviour
 		eatbar.SetActive (false);
 		StaticVariables.hidethings = 0;
 		stopper = true;
-		var i = 0;
-		gameObject.GetComponent<Collider>().enabled = (true);
-		gameObject.GetComponent<Collider>().isTrigger = (true);
+		gameObject.GetComponent<Collider>().enabled = true;
+		gameObject.GetComponent<Collider>().isTrigger = true;
 		gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
 		// Respawn always uses DeerPos[0], so the array must not be empty.
-		transform.position = new Vector3 (DeerPos [i].position.x, DeerPos [i].position.y, DeerPos [i].position.z);
+		transform.position = DeerPos[0].position;
 		Health = 0.741129f;
 		slider.value = 0.74f;
 	}

@@ -349,12 +349,11 @@ public class tigerWolfMoment2 : MonoBehaviour
         eatbar.SetActive(false);
         StaticVariables.hidethings = 0;
         stopper = true;
-        int i = 0;
         gameObject.GetComponent<Collider>().enabled = true;
         gameObject.GetComponent<Collider>().isTrigger = true;
         GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
         // Always respawns at the first entry, so DeerPos needs at least one element.
-        transform.position = new Vector3(DeerPos[i].position.x, DeerPos[i].position.y, DeerPos[i].position.z);
+        transform.position = DeerPos[0].position;
         // Both health values are refilled so the next life starts from a full bar.
         Health = 0.741129f;
         slider.value = 0.74f;
