@@ -101,11 +101,11 @@ public class AudioListenerScript : MonoBehaviour {
 	/// <summary>
 	/// Dispatches on a numeric code. Codes not listed do nothing.
 	/// </summary>
-	public void playMusic(int animation)
+	public void playMusic(int code)
 	{
 		// Handled before the sound setting is checked, so the running sound stops even when sounds
 		// are disabled.
-		if(animation == -100) {//stop lion running sound
+		if(code == -100) {//stop lion running sound
 			runningLion.volume = 0;
 			runningLion.loop = false;
 			runningLion.Stop();
@@ -113,74 +113,74 @@ public class AudioListenerScript : MonoBehaviour {
 		if (StaticVariables.soundsEnabled) {
 			// Codes 0, 1, 3, 4 and 5 to 13 skip the call while their clip is already playing.
 			// Codes 2, -1 and 111 and above restart the clip on every call.
-			if (animation == 0 && !tigerAttackSource.isPlaying) {
+			if (code == 0 && !tigerAttackSource.isPlaying) {
 				
 				tigerAttackSource.Play ();
-			} else if (animation == 1 && !CrocodileAttackSource.isPlaying) {
+			} else if (code == 1 && !CrocodileAttackSource.isPlaying) {
 				CrocodileAttackSource.Play ();
-			} else if (animation == 3 && !LevelCompleteSource.isPlaying) {
+			} else if (code == 3 && !LevelCompleteSource.isPlaying) {
 				
 				LevelCompleteSource.Play ();
-			} else if (animation == 4 && !LevelFailSource.isPlaying) {
+			} else if (code == 4 && !LevelFailSource.isPlaying) {
 				LevelFailSource.Play ();
-			} else if (animation == 2) {
+			} else if (code == 2) {
 				
 				eatingSource.Play ();
-			} else if (animation == -1) {
+			} else if (code == -1) {
 				
 				bgMusicAudioSource.Play ();
-			} else if (animation == 111) {
+			} else if (code == 111) {
 				
 				// Plays the same source as code 0 but restarts it mid-clip.
 				tigerAttackSource.Play ();
-			} else if (animation == 121) {
+			} else if (code == 121) {
 				
 				elephentroarSource.Play ();
-			} else if (animation == 131) {
+			} else if (code == 131) {
 				// Codes 131 and 501 play the same wolf source, and 141 and 502 the same horse
 				// source.
 				wolfSource.Play ();
-			} else if (animation == 141) {
+			} else if (code == 141) {
 				horseSource.Play ();
-			} else if (animation == 500) {
+			} else if (code == 500) {
 				zebraSource.Play();	
-			} else if (animation == 501) {
+			} else if (code == 501) {
 				wolfSource.Play();	
-			} else if (animation == 502) {
+			} else if (code == 502) {
 				horseSource.Play();	
-			}  else if (animation == 5) {
+			}  else if (code == 5) {
 				if(!tigerDeathSource.isPlaying){
 					tigerDeathSource.Play ();
 				}
-			}  else if (animation == 6) {
+			}  else if (code == 6) {
 				if(!smallAttackSource.isPlaying){
 					smallAttackSource.Play ();
 				}
-			}  else if (animation == 7) {
+			}  else if (code == 7) {
 				if(!runSource.isPlaying){
 					runSource.Play ();
 				}			
-			}   else if (animation == 8) {
+			}   else if (code == 8) {
 				if(!waterSplashSource.isPlaying){
 					waterSplashSource.Play();
 				}
-			}   else if (animation == 9) {
+			}   else if (code == 9) {
 				if(!crashSource.isPlaying){
 					crashSource.Play();
 				}
-			}   else if (animation == 11) {
+			}   else if (code == 11) {
 				if(!HowlingSource.isPlaying){
 					HowlingSource.Play();
 				}
-			}   else if (animation == 12) {
+			}   else if (code == 12) {
 				if(!DeathSource.isPlaying){
 					DeathSource.Play();
 				}
-			}   else if (animation == 13) {
+			}   else if (code == 13) {
 				if(!ElephantSource.isPlaying){
 					ElephantSource.Play();
 				}
-			} else if (animation == 100) {
+			} else if (code == 100) {
 				// Volume and loop are restored here because code -100 sets them to 0 and false.
 				if(!runningLion.isPlaying){
 					runningLion.volume = 1.0f;
@@ -192,7 +192,7 @@ public class AudioListenerScript : MonoBehaviour {
 		} else {
 			// Reached only while sounds are disabled, so code -2 stops the background music only
 			// in that state.
-			if (animation == -2) {
+			if (code == -2) {
 				print ("stop bg music");
 				bgMusicAudioSource.Stop ();
 			}

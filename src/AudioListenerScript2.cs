@@ -97,8 +97,8 @@ public class AudioListenerScript2 : MonoBehaviour {
     /// Code -100 is checked before the soundsEnabled test, so it stops the running loop even when
     /// sounds are off. Code -2 is only reached when sounds are off.
     /// </summary>
-    public void playMusic(int animation) {
-        if (animation == -100) {
+    public void playMusic(int code) {
+        if (code == -100) {
             // Volume and loop are reset so that code 100 can restore them to 1 and true.
             runningLion.volume = 0;
             runningLion.loop = false;
@@ -106,7 +106,7 @@ public class AudioListenerScript2 : MonoBehaviour {
         }
 
         if (StaticVariables.soundsEnabled) {
-            if (animation == 0) {
+            if (code == 0) {
                 // Guarded codes leave a sound alone if it is already playing. Unguarded codes such
                 // as 2, -1, 111, 121 and 500 restart their clip on every call.
                 if (!tigerAttackSource.isPlaying) {
@@ -114,109 +114,109 @@ public class AudioListenerScript2 : MonoBehaviour {
                 }
             }
 
-            else if (animation == 1) {
+            else if (code == 1) {
                 if (!CrocodileAttackSource.isPlaying) {
                     CrocodileAttackSource.Play();
                 }
             }
        
-            else if (animation == 3) {
+            else if (code == 3) {
                 if (!LevelCompleteSource.isPlaying) {
                     LevelCompleteSource.Play();
                 }
             }
-            else if (animation == 4) {
+            else if (code == 4) {
                 if (!LevelFailSource.isPlaying) {
                     LevelFailSource.Play();
                 }
             }
-            else if (animation == 2) {
+            else if (code == 2) {
                 eatingSource.Play();    
             }
 
-            else if (animation == -1) {
+            else if (code == -1) {
                 bgMusicAudioSource.Play();
             }
-            else if (animation == 111) {
+            else if (code == 111) {
                 tigerAttackSource.Play();
             }
 
-            else if (animation == 121) {
+            else if (code == 121) {
                 elephentroarSource.Play();
             }
 
-            else if (animation == 131) {
+            else if (code == 131) {
                 // Codes 131 and 501 both play the wolf clip, and codes 141 and 502 both play the
                 // horse clip.
                 wolfSource.Play();
             }
 
-            else if (animation == 141) {
+            else if (code == 141) {
                 horseSource.Play();
             }
 
-            else if (animation == 500) {
+            else if (code == 500) {
                 zebraSource.Play();
             }
 
-            else if (animation == 501) {
+            else if (code == 501) {
                 wolfSource.Play();
             }
 
-            else if (animation == 502) {
+            else if (code == 502) {
                 horseSource.Play();
             }
 
-            else if (animation == 5) {
+            else if (code == 5) {
                 if (!tigerDeathSource.isPlaying) {
                     tigerDeathSource.Play();
                 }
             }
 
-            else if (animation == 6) {
+            else if (code == 6) {
                 if (!smallAttackSource.isPlaying) {
                     smallAttackSource.Play();
                 }
             }
 
-            else if (animation == 7) {
+            else if (code == 7) {
                 if (!runSource.isPlaying) {
                     runSource.Play();
                     
                 }
             }
 
-            else if (animation == 8) {
+            else if (code == 8) {
                 if (!waterSplashSource.isPlaying) {
                     waterSplashSource.Play();
                 }
             }
 
-            else if (animation == 9) {
+            else if (code == 9) {
                 if (!crashSource.isPlaying) {
                     crashSource.Play();
                 }
             }
 
-            else if (animation == 11) {
+            else if (code == 11) {
                 if (!HowlingSource.isPlaying) {
                     HowlingSource.Play();
                 }
             }
 
-            else if (animation == 12) {
+            else if (code == 12) {
                 if (!DeathSource.isPlaying) {
                     DeathSource.Play();
                 }
             }
 
-            else if (animation == 13) {
+            else if (code == 13) {
                 if (!ElephantSource.isPlaying) {
                     ElephantSource.Play();
                 }
             }
 
-            else if (animation == 100) {
+            else if (code == 100) {
                 if (!runningLion.isPlaying) {
                     runningLion.volume = 1;
                     runningLion.loop = true;
@@ -225,7 +225,7 @@ public class AudioListenerScript2 : MonoBehaviour {
             }
 
         }
-        else if (animation == -2) {
+        else if (code == -2) {
             print("stop bg music");
             bgMusicAudioSource.Stop();        
         }

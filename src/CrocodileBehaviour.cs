@@ -14,8 +14,8 @@ public class CrocodileBehaviour: MonoBehaviour
 	public GameObject Controls;
 	public GameObject AttackButton;
 	private bool oneTimeAttack = true;
-	private bool isDeerDeath;
-	private bool isDeerRun;
+	private bool isHitArmed;
+	private bool isChasing;
 	AudioListenerScript mAudioScript;
 	bool isBite = true;
 	
@@ -54,11 +54,11 @@ public class CrocodileBehaviour: MonoBehaviour
 		
 		if(dis < 10)
 		{
-			isDeerRun = true;
+			isChasing = true;
 		}
 		else
 		{
-			isDeerRun = false;
+			isChasing = false;
 		}
 		
 		if (dis <= 5 && isBite)
@@ -96,28 +96,28 @@ public class CrocodileBehaviour: MonoBehaviour
 		}
 		
 		
-		if (isDeerRun) {
+		if (isChasing) {
 			GetComponent<UnityEngine.AI.NavMeshAgent>().destination = EnemyHuntPos.position;
 		}
 		
 		
-		if(Source.GetComponent<Animation>().IsPlaying("attackNail") && isDeerDeath)
+		if(Source.GetComponent<Animation>().IsPlaying("attackNail") && isHitArmed)
 		{
 			
-			isDeerDeath = false;
+			isHitArmed = false;
 			
 			// Each hit removes 50, so two hits kill: 100 to 50 halves the red bar, and 50 to 0
 			// starts the death.
 			Health = Health - 50;
 			
-			float H = Health / 100;
+			float calHealth = Health / 100;
 			
-			if (H < 0)
+			if (calHealth < 0)
 			{
 				Red.SetActive(false);
 			}
 			
-			Red.transform.localScale = new Vector3(H,1f,1f);
+			Red.transform.localScale = new Vector3(calHealth,1f,1f);
 			
 			isBite = false;
 			Invoke("BiteAgain" ,  4f);
@@ -165,7 +165,7 @@ public class CrocodileBehaviour: MonoBehaviour
 	{
 		if (other.GetComponent<Collider>().tag == "Player")
 		{
-			isDeerDeath = true;
+			isHitArmed = true;
 			
 		}
 	}
@@ -177,7 +177,7 @@ public class CrocodileBehaviour: MonoBehaviour
 		if (other.GetComponent<Collider>().tag == "Player" && oneTimeAttack == true)
 		{
 			oneTimeAttack = false;
-			isDeerDeath = true;
+			isHitArmed = true;
 			
 			Invoke("AgainAttack" , 5f);
 			
@@ -193,7 +193,7 @@ public class CrocodileBehaviour: MonoBehaviour
 	{
 		if (other.GetComponent<Collider>().tag == "Player")
 		{
-			isDeerDeath = false;
+			isHitArmed = false;
 			gameObject.GetComponent<Animation>().Play("swim");
 			
 			

@@ -20,8 +20,8 @@ public class CrocodileBehaviour2 : MonoBehaviour {
 
     public GameObject AttackButton;
 
-    private bool isDeerDeath;
-    private bool isDeerRun;
+    private bool isHitArmed;
+    private bool isChasing;
     bool isBite = true;
 
     private bool oneDeath = true;
@@ -54,10 +54,10 @@ public class CrocodileBehaviour2 : MonoBehaviour {
         // swims, and above 20 it drifts back to startPoint at 5 units per second.
         float distance = Vector3.Distance(Source.transform.position, gameObject.transform.position);
         if (distance < 10) {
-            isDeerRun = true;
+            isChasing = true;
         }
         else
-            isDeerRun = false;
+            isChasing = false;
 
         if (distance <= 5 && isBite) {
             isBite = false;
@@ -79,15 +79,15 @@ public class CrocodileBehaviour2 : MonoBehaviour {
         else
             go_back = false;
 
-        if (isDeerRun) {
+        if (isChasing) {
             GetComponent<UnityEngine.AI.NavMeshAgent>().destination = EnemyHuntPos.position;
         }
 
 
         // A hit counts only while Source plays attackNail after a trigger contact has set
-        // isDeerDeath. Clearing the flag limits it to one hit per contact.
-        if (Source.GetComponent<Animation>().IsPlaying("attackNail") && isDeerDeath) {
-            isDeerDeath = false;
+        // isHitArmed. Clearing the flag limits it to one hit per contact.
+        if (Source.GetComponent<Animation>().IsPlaying("attackNail") && isHitArmed) {
+            isHitArmed = false;
             Health = Health - 50;
             float calHealth = Health / 100;
             if (calHealth < 0)
@@ -128,7 +128,7 @@ public class CrocodileBehaviour2 : MonoBehaviour {
     void OnTriggerEnter(Collider other) {
 
         if (other.GetComponent<Collider>().tag == "Player") {
-            isDeerDeath = true;
+            isHitArmed = true;
 
         }
     }
@@ -140,7 +140,7 @@ public class CrocodileBehaviour2 : MonoBehaviour {
         if (other.GetComponent<Collider>().tag == "Player") {
             if (oneTimeAttack) {
                 oneTimeAttack = false;
-                isDeerDeath = true;
+                isHitArmed = true;
                 Invoke("AgainAttack", 5);
             }
         }
@@ -153,7 +153,7 @@ public class CrocodileBehaviour2 : MonoBehaviour {
 
     void OnTriggerExit(Collider other) {
         if (other.GetComponent<Collider>().tag == "Player") {
-            isDeerDeath = false;
+            isHitArmed = false;
             gameObject.GetComponent<Animation>().Play("swim");
         }
     }

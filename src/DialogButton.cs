@@ -263,20 +263,20 @@ public class DialogButton: MonoBehaviour
     {
         float width = Screen.width;
         float height = Screen.height;
-        float orginalDepth = transform.localScale.x;
-        float orginalHeigth = transform.localScale.y;
+        float originalWidth = transform.localScale.x;
+        float originalHeight = transform.localScale.y;
         
         // Scale grows with the aspect ratio: at 960x640 the factor is 1, and at 1920x1080 an x
         // scale of 1 becomes 1 * 640/960 * 1920/1080 ≈ 1.19.
-        float DepthResult = (orginalDepth * DefaultScreenHeight / DefaultScreenWidth) * width / height;
-        float HeigthResult = (orginalHeigth * DefaultScreenWidth / DefaultScreenHeight) * width / height;
+        float widthResult = (originalWidth * DefaultScreenHeight / DefaultScreenWidth) * width / height;
+        float heightResult = (originalHeight * DefaultScreenWidth / DefaultScreenHeight) * width / height;
         if (MultiresScale)
-            transform.localScale = new Vector3(DepthResult, transform.localScale.y,transform.localScale.z);
+            transform.localScale = new Vector3(widthResult, transform.localScale.y,transform.localScale.z);
 
 		if (MultiresPosition) {
 			// Only x position is scaled, with the same aspect factor as the width.
-			float q = (transform.localPosition.x * DefaultScreenHeight / DefaultScreenWidth) * width / height;
-			transform.localPosition = new Vector3(q, transform.localPosition.y, transform.localPosition.z);
+			float x = (transform.localPosition.x * DefaultScreenHeight / DefaultScreenWidth) * width / height;
+			transform.localPosition = new Vector3(x, transform.localPosition.y, transform.localPosition.z);
 		}
 		
     }

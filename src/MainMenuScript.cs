@@ -11,7 +11,7 @@ public class MainMenuScript : MonoBehaviour {
 
     public GameObject Loadingpanel;
     public GameObject BG;
-    private bool abc;
+    private bool isLoading;
     private float timer;
     public GameObject playButtonSound;
 
@@ -36,7 +36,7 @@ public class MainMenuScript : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        if (abc)
+        if (isLoading)
         {
             // Counts up to 3 seconds after play is pressed, while the loading panel is shown, then
             // loads the lion scene once.
@@ -45,7 +45,7 @@ public class MainMenuScript : MonoBehaviour {
             {
 				Application.LoadLevel ("Lion_Scene");
 				timer = 0;
-				abc = false;
+				isLoading = false;
 			}
 		}
 	}
@@ -57,7 +57,7 @@ public class MainMenuScript : MonoBehaviour {
         GameObject.Find("Admob").GetComponent<GoogleMobileAdsDemoScript>().Starrt();
         BG.SetActive(false);
         Loadingpanel.SetActive(true);
-        abc = true;
+        isLoading = true;
     }
    public void afterPlay() {
    

@@ -9,7 +9,7 @@ public class WaterCollisionHandler : MonoBehaviour
     public GameObject waterSplash;
 
     public GameObject textt;
-    bool time;
+    bool inWater;
     public Text t1;
 
     /// <summary>
@@ -30,7 +30,7 @@ public class WaterCollisionHandler : MonoBehaviour
         // Formatted with no decimals, so 29.6 seconds shows as 30.
         t1.text = timeLeft.ToString("f0");
 
-        if (time == true)
+        if (inWater == true)
         {
             timeLeft -= Time.deltaTime;
             // Runs while the player is in the water; once it drops below zero the scene reloads.
@@ -48,7 +48,7 @@ public class WaterCollisionHandler : MonoBehaviour
         if (other.GetComponent<Collider>().tag == "Player")
         {
             textt.SetActive(true);
-            time = true;
+            inWater = true;
             if (StaticVariables.soundsEnabled)
             {
                 waterSplash.GetComponent<AudioSource>().Play();
@@ -64,7 +64,7 @@ public class WaterCollisionHandler : MonoBehaviour
         if (other.GetComponent<Collider>().tag == "Player")
         {
             textt.SetActive(false);
-            time = false;
+            inWater = false;
             // Leaving the water resets the countdown, so each entry starts again from 30.
             timeLeft = 30;
         }

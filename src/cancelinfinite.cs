@@ -14,14 +14,14 @@ public class cancelinfinite : MonoBehaviour {
 	}
 	public  void check()
 	{
-		StartCoroutine (chec());
+		StartCoroutine (showFailed());
 
 	}
 	/// <summary>
 	/// Shows the failed picture for three seconds, then loads a scene chosen by the static animal
 	/// flags. If both flags are set, the tiger branch clears lion first, so only scene 2 loads.
 	/// </summary>
-	IEnumerator chec ()
+	IEnumerator showFailed ()
 		{
 				failedpic.SetActive (true);
 

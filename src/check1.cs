@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class check1 : MonoBehaviour {
 	public GameObject tiger;
-	bool a;
+	bool isMoving;
 	public Transform player;
 	// Use this for initialization
 	void Start () {
@@ -11,9 +11,9 @@ public class check1 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// While a is set, the tiger moves along x at 5 units per second and the player loops run;
-		// otherwise the player loops idle.
-		if (a==true)
+		// While isMoving is set, the tiger moves along x at 5 units per second and the player loops
+		// run; otherwise the player loops idle.
+		if (isMoving==true)
 		{
 			tiger.transform.position = new Vector3(tiger.transform.position.x+5 * Time.deltaTime, tiger.transform.position.y,tiger.transform.position.z);
 			player.GetComponent<Animation>().Play("run");
@@ -28,10 +28,10 @@ public class check1 : MonoBehaviour {
 	}
 	public void move1()
 	{
-		a = true;
+		isMoving = true;
 	}
 	public void move2()
 	{
-		a=false;
+		isMoving=false;
 	}
 }

@@ -3,12 +3,12 @@ using System.Collections;
 
 public class endRockcollider : MonoBehaviour {
 
-	GameObject wolf;
+	GameObject player;
 	public GameObject image;
 	public GameObject deadcam;
 	// Use this for initialization
 	void Start () {
-		wolf = GameObject.Find ("player");
+		player = GameObject.Find ("player");
 	
 	}
 	
@@ -24,15 +24,15 @@ public class endRockcollider : MonoBehaviour {
 			if(ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default)){
 				ChartboostSDK.Chartboost.showInterstitial(ChartboostSDK.CBLocation.Default);
 			}
-			StartCoroutine(mode());
+			StartCoroutine(endRun());
 			
 		}
 		
 	}
-	IEnumerator mode ()
+	IEnumerator endRun ()
 	{
 		image.SetActive (true);
-		Destroy (wolf);
+		Destroy (player);
 		deadcam.SetActive(true);
 		yield return new WaitForSeconds(1);
 		Application.LoadLevel ("2");

@@ -17,8 +17,8 @@ public class enemybehaviour1 : MonoBehaviour
     public GameObject MainCamera;
     public GameObject Controls;
     public GameObject AttackButton;
-    private bool isDeerDeath;
-    private bool isDeerRun;
+    private bool isHitArmed;
+    private bool isChasing;
     bool oneTimeAttack = true;
     bool isBite = true;
     bool oneDeath = true;
@@ -157,7 +157,7 @@ public class enemybehaviour1 : MonoBehaviour
 
         if (d < 12)
         {
-            isDeerRun = true;
+            isChasing = true;
             zebraslider.SetActive(true);
         }
         // Between 12 and 15 none of the chase or idle branches apply, so the lion keeps its last
@@ -169,7 +169,7 @@ public class enemybehaviour1 : MonoBehaviour
             GetComponent<UnityEngine.AI.NavMeshAgent>().destination = gameObject.transform.position;
             gameObject.GetComponent<Animation>().Play("Lion_Idle");
             zebraslider.SetActive(false);
-            isDeerRun = false;
+            isChasing = false;
         }
         if (d > 5 && d <= 12)
         {
@@ -206,7 +206,7 @@ public class enemybehaviour1 : MonoBehaviour
         {
             noidle = false;
         }
-        if (isDeerRun)
+        if (isChasing)
         {
             GetComponent<UnityEngine.AI.NavMeshAgent>().destination = EnemyHuntPos.position;
             if (nowalk == false)
@@ -216,9 +216,9 @@ public class enemybehaviour1 : MonoBehaviour
             noidle = false;
         }
         //Checking Animation of Enemy
-        if (Source.GetComponent<Animation>().IsPlaying("Take 001") && isDeerDeath == true)
+        if (Source.GetComponent<Animation>().IsPlaying("Take 001") && isHitArmed == true)
         {
-            isDeerDeath = false;
+            isHitArmed = false;
             gotoif = true;
             isBite = false;
             Invoke("BiteAgain", 4f);
@@ -275,7 +275,7 @@ public class enemybehaviour1 : MonoBehaviour
 
         if (other.GetComponent<Collider>().tag == "Player")
         {
-            isDeerDeath = true;
+            isHitArmed = true;
 
         }
 
@@ -287,7 +287,7 @@ public class enemybehaviour1 : MonoBehaviour
         if (other.GetComponent<Collider>().tag == "Player" && oneTimeAttack)
         {
             oneTimeAttack = false;
-            isDeerDeath = true;
+            isHitArmed = true;
             Invoke("AgainAttack", 3f);
 
 
@@ -304,7 +304,7 @@ public class enemybehaviour1 : MonoBehaviour
 
         if (other.GetComponent<Collider>().tag == "Player" && DeathTrue == false)
         {
-            isDeerDeath = false;
+            isHitArmed = false;
         }
 
     }

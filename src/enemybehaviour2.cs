@@ -24,9 +24,9 @@ public class enemybehaviour2 : MonoBehaviour {
 	public GameObject MainCamera;
 	public GameObject Controls;
 	public GameObject AttackButton;
-	private bool isDeerDeath;
+	private bool isHitArmed;
 	private bool isBite = true;
-	private bool isDeerRun;
+	private bool isChasing;
 	private bool justonce;
 	private bool DeathTrue;
 	private  bool nowalk;
@@ -151,7 +151,7 @@ public class enemybehaviour2 : MonoBehaviour {
 			lowenergy.SetActive (false);
 		}
 		if (Distance < 20) {
-			isDeerRun = true;
+			isChasing = true;
 			zebraslider.SetActive (true);
 
 		}
@@ -163,7 +163,7 @@ public class enemybehaviour2 : MonoBehaviour {
 			this.GetComponent<UnityEngine.AI.NavMeshAgent>().destination = gameObject.transform.position;
 			gameObject.GetComponent<Animation>().Play("idle");
 			zebraslider.SetActive (false);
-				isDeerRun = false;
+				isChasing = false;
 		} 
 		if ((Distance>10)&&(Distance <= 30))
         {
@@ -199,7 +199,7 @@ public class enemybehaviour2 : MonoBehaviour {
         {
                 noidle = false;
         }
-        if (isDeerRun)
+        if (isChasing)
         {
 
 			this.GetComponent<UnityEngine.AI.NavMeshAgent>().destination = EnemyHuntPos.position;
@@ -209,10 +209,10 @@ public class enemybehaviour2 : MonoBehaviour {
         }
 
         // The player's attack counts only while its attack clip is playing and a trigger contact
-        // has set isDeerDeath.
-        if (Source.GetComponent<Animation>().IsPlaying("Lion_Attack_Start") && isDeerDeath)
+        // has set isHitArmed.
+        if (Source.GetComponent<Animation>().IsPlaying("Lion_Attack_Start") && isHitArmed)
         {
-            isDeerDeath = false;
+            isHitArmed = false;
             gotoif= true;
 			isBite = false;
 			Invoke("BiteAgain", 4.0f);
@@ -263,7 +263,7 @@ public class enemybehaviour2 : MonoBehaviour {
 
         if (other.GetComponent<Collider>().tag == "Player")
         {
-            isDeerDeath = true;
+            isHitArmed = true;
 
         }
 
@@ -276,7 +276,7 @@ public class enemybehaviour2 : MonoBehaviour {
         if (other.GetComponent<Collider>().tag == "Player" && oneTimeAttack)
         {
             oneTimeAttack = false;
-            isDeerDeath = true;
+            isHitArmed = true;
             Invoke("AgainAttack",3);
         }
 
@@ -290,7 +290,7 @@ public class enemybehaviour2 : MonoBehaviour {
 
         if (other.GetComponent<Collider>().tag == "Player" && !DeathTrue)
         {
-            isDeerDeath = false;
+            isHitArmed = false;
 
 
         }

@@ -14,7 +14,7 @@ public class fencecollider : MonoBehaviour {
 		
 		if (other.tag == "Player"){
 			GameObject.Find("Admob").GetComponent<GoogleMobileAdsDemoScript>().Starrt();
-			StartCoroutine(main ());
+			StartCoroutine(crash ());
 			
 		}
 		
@@ -23,7 +23,7 @@ public class fencecollider : MonoBehaviour {
 	/// Plays the crash sound and destroys the player first, then waits three seconds so the failed
 	/// image and dead camera stay visible before the reload.
 	/// </summary>
-	IEnumerator main()
+	IEnumerator crash()
 	{audi.Play();
 		img.SetActive (true);
 		Destroy (player);

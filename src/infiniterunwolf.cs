@@ -9,8 +9,8 @@ public GameObject tiger1;
 	GameObject mylion;
 	bool isnormal;
 	int count;
-	bool deleteit;
-	bool deleteit2;
+	bool driftPositiveX;
+	bool driftNegativeX;
 	public AudioSource back1;
 	bool runhor;
 	// Use this for initialization
@@ -44,13 +44,13 @@ public GameObject tiger1;
 		else{
 		mylion.transform.position = new Vector3(mylion.transform.position.x,mylion.transform.position.y,mylion.transform.position.z+15 * Time.deltaTime);
 		}
-		if(deleteit==true)
+		if(driftPositiveX==true)
 		{
 		mylion.transform.position = new Vector3(mylion.transform.position.x+15 * Time.deltaTime,mylion.transform.position.y,mylion.transform.position.z);
 
 
 		}
-		if(deleteit2==true)
+		if(driftNegativeX==true)
 		{
 		mylion.transform.position = new Vector3(mylion.transform.position.x-15 * Time.deltaTime,mylion.transform.position.y,mylion.transform.position.z);	
 		}
@@ -58,18 +58,18 @@ public GameObject tiger1;
 		// changes it; s stops the drift.
 		if(Input.GetKeyDown("d")		)
 		{
-			deleteit2 = false;
-			deleteit = true;
+			driftNegativeX = false;
+			driftPositiveX = true;
 		}
 		if(Input.GetKeyDown("a")		)
 		{
-			deleteit = false;
-			deleteit2 = true;
+			driftPositiveX = false;
+			driftNegativeX = true;
 		}
 		if(Input.GetKeyDown("s")		)
 		{
-			deleteit = false;
-			deleteit2 = false;
+			driftPositiveX = false;
+			driftNegativeX = false;
 		}
 		// Added on top of the step above, so the net forward speed is 30 units per second normally
 		// and 50 with runhor.

@@ -30,8 +30,8 @@ public class tigerElephentMoment : MonoBehaviour
 	public GameObject MainCamera;
 	public GameObject Controls;
 	public GameObject AttackButton;
-	private bool isDeerDeath = false;
-	private bool isDeerRun = false;
+	private bool isHitArmed = false;
+	private bool isChasing = false;
 	private bool justonce = false;
 	private bool DeathTrue = false;
 	private bool nowalk = false;
@@ -139,7 +139,7 @@ public class tigerElephentMoment : MonoBehaviour
 		}
 		if (dist < 12) {
 			
-			isDeerRun = true;
+			isChasing = true;
 			zebraslider.SetActive (true);
 			elephentlifebar.SetActive (true);
 			
@@ -155,13 +155,13 @@ public class tigerElephentMoment : MonoBehaviour
 			gameObject.GetComponent<Animation>().Play ("idle");
 			zebraslider.SetActive (false);
 			elephentlifebar.SetActive (false);
-			isDeerRun = false;
+			isChasing = false;
 		}
 		
 		if (dist > 5 && dist <= 12 && stopper == true) {
 			justonce = true;
 			gameObject.GetComponent<Animation>().Play ("walk");
-			isDeerRun = true;
+			isChasing = true;
 			transform.LookAt(Source.transform);
 			
 		} 
@@ -188,17 +188,17 @@ public class tigerElephentMoment : MonoBehaviour
 			noidle = false;
 			
 		}
-		if (isDeerRun == true) {
+		if (isChasing == true) {
 			
 			GetComponent<UnityEngine.AI.NavMeshAgent>().destination = EnemyHuntPos.position;
 			
 			noidle = false;
 		}
 		// A hit counts only while Source plays "Take 001" after touching the trigger. Clearing
-		// isDeerDeath makes one touch yield one hit.
-		if (Source.GetComponent<Animation>().IsPlaying ("Take 001") && isDeerDeath == true) {
+		// isHitArmed makes one touch yield one hit.
+		if (Source.GetComponent<Animation>().IsPlaying ("Take 001") && isHitArmed == true) {
 			
-			isDeerDeath = false;
+			isHitArmed = false;
 			gotoif = true;
 			isBite = false;
 			Invoke ("BiteAgain", 4f);
@@ -249,7 +249,7 @@ public class tigerElephentMoment : MonoBehaviour
 	void OnTriggerEnter (Collider other)
 	{
 		if (other.GetComponent<Collider>().tag == "Player") {
-			isDeerDeath = true;
+			isHitArmed = true;
 		}
 	}
 
@@ -261,7 +261,7 @@ public class tigerElephentMoment : MonoBehaviour
 	{
 		if (other.GetComponent<Collider>().tag == "Player" && oneTimeAttack == true) {
 			oneTimeAttack = false;
-			isDeerDeath = true;
+			isHitArmed = true;
 			Invoke ("AgainAttack", 3f);
 		}
 	}
@@ -275,7 +275,7 @@ public class tigerElephentMoment : MonoBehaviour
 	void OnTriggerExit (Collider other)
 	{
 		if (other.GetComponent<Collider>().tag == "Player" && DeathTrue == false) {
-			isDeerDeath = false;
+			isHitArmed = false;
 		}
 	}
 	

@@ -26,7 +26,7 @@ using UnityEngine.UI;
         public GameObject MainCamera;
         public GameObject Controls;
         public GameObject AttackButton;
-        bool isDeerDeath, isDeerRun, justonce, DeathTrue, nowalk;
+        bool isHitArmed, isChasing, justonce, DeathTrue, nowalk;
         public bool gotoif;
         public GameObject elephentlifebar;
         public GameObject runbutton;
@@ -144,7 +144,7 @@ using UnityEngine.UI;
            
             if (dist < 12)
             {
-                isDeerRun = true;
+                isChasing = true;
                 zebraslider.SetActive(true);
                 elephentlifebar.SetActive(true);
             }
@@ -160,13 +160,13 @@ using UnityEngine.UI;
                 gameObject.GetComponent<Animation>().Play("idle");
                 zebraslider.SetActive(false);
                 elephentlifebar.SetActive(false);
-                isDeerRun = false;
+                isChasing = false;
             }
             if (dist > 5 && dist <= 12 && stopper)
             {
                 justonce = true;
                 gameObject.GetComponent<Animation>().Play("walk");
-                isDeerRun = true;
+                isChasing = true;
                 transform.LookAt(Source.transform);
             }
 
@@ -196,7 +196,7 @@ using UnityEngine.UI;
                 noidle = false;
             }
 
-            if (isDeerRun)
+            if (isChasing)
             {
                 GetComponent<UnityEngine.AI.NavMeshAgent>().destination = EnemyHuntPos.position;
 
@@ -204,11 +204,11 @@ using UnityEngine.UI;
             }
 
             // A strike counts only while the player's attack clip plays and the player is inside
-            // the trigger. Clearing isDeerDeath limits this to one strike per contact, and
+            // the trigger. Clearing isHitArmed limits this to one strike per contact, and
             // OnTriggerStay re-arms it every 3 s.
-            if (Source.GetComponent<Animation>().IsPlaying("Lion_Attack_Start") && isDeerDeath)
+            if (Source.GetComponent<Animation>().IsPlaying("Lion_Attack_Start") && isHitArmed)
             {
-                isDeerDeath = false;
+                isHitArmed = false;
                 gotoif = true;
                 isBite = false;
                 Invoke("BiteAgain", 4f);
@@ -259,7 +259,7 @@ using UnityEngine.UI;
         {
             if (other.GetComponent<Collider>().tag == "Player")
             {
-               isDeerDeath = true;
+               isHitArmed = true;
             }
         }
 
@@ -268,7 +268,7 @@ using UnityEngine.UI;
             if (other.GetComponent<Collider>().tag == "Player" && oneTimeAttack)
             {
                 oneTimeAttack = false;
-                isDeerDeath = true;
+                isHitArmed = true;
             
             
                 Invoke("AgainAttack", 3f);
@@ -284,7 +284,7 @@ using UnityEngine.UI;
         {
         if (other.GetComponent<Collider>().tag == "Player" && !DeathTrue)
             {
-                isDeerDeath = false;
+                isHitArmed = false;
             
             }
         }

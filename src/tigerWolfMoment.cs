@@ -29,8 +29,8 @@ public class tigerWolfMoment : MonoBehaviour
 	public GameObject MainCamera;
 	public GameObject Controls;
 	public GameObject AttackButton;
-	private bool isDeerDeath = false;
-	private bool isDeerRun = false;
+	private bool isHitArmed = false;
+	private bool isChasing = false;
 	private bool justonce = false;
 	private bool DeathTrue = false;
 	private bool nowalk = false;
@@ -133,7 +133,7 @@ public class tigerWolfMoment : MonoBehaviour
 		}
         if (dist < 9)
         {
-			isDeerRun = true;
+			isChasing = true;
 			zebraslider.SetActive (true);
 			elephentlifebar.SetActive (true);
         }
@@ -149,7 +149,7 @@ public class tigerWolfMoment : MonoBehaviour
 			gameObject.GetComponent<Animation>().Play ("lopp Sleep");
             zebraslider.SetActive(false);
 			elephentlifebar.SetActive (false);
-            isDeerRun = false;
+            isChasing = false;
 			}
 		if (dist > 5 && dist <= 10 && stopper == true) {
 			
@@ -183,7 +183,7 @@ public class tigerWolfMoment : MonoBehaviour
 		if (dist > 5 && dist > 12 && noidle == true) {
 			noidle = false;
 		}
-		if (isDeerRun == true) {
+		if (isChasing == true) {
 			
 			GetComponent<UnityEngine.AI.NavMeshAgent>().destination = EnemyHuntPos.position;
 			// Walk is replayed here only until the first bite sets nowalk.
@@ -194,9 +194,9 @@ public class tigerWolfMoment : MonoBehaviour
 			noidle = false;
 		}
 		// One hit per trigger touch, and only while Source plays "Take 001".
-		if (Source.GetComponent<Animation>().IsPlaying ("Take 001") && isDeerDeath == true) {
+		if (Source.GetComponent<Animation>().IsPlaying ("Take 001") && isHitArmed == true) {
 			
-			isDeerDeath = false;
+			isHitArmed = false;
 			gotoif = true;
 			isBite = false;
 			Invoke ("BiteAgain", 4f);
@@ -244,7 +244,7 @@ public class tigerWolfMoment : MonoBehaviour
 	void OnTriggerEnter (Collider other)
 	{
 		if (other.GetComponent<Collider>().tag == "Player") {
-			isDeerDeath = true;
+			isHitArmed = true;
 		}
 	}
 
@@ -255,7 +255,7 @@ public class tigerWolfMoment : MonoBehaviour
 	{
 		if (other.GetComponent<Collider>().tag == "Player" && oneTimeAttack == true) {
 			oneTimeAttack = false;
-			isDeerDeath = true;
+			isHitArmed = true;
 			Invoke ("AgainAttack", 3f);
 		}
 	}
@@ -269,7 +269,7 @@ public class tigerWolfMoment : MonoBehaviour
 	void OnTriggerExit (Collider other)
 	{
 		if (other.GetComponent<Collider>().tag == "Player" && DeathTrue == false) {
-			isDeerDeath = false;
+			isHitArmed = false;
 		}
 	}
 	

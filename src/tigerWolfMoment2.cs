@@ -23,7 +23,7 @@ public class tigerWolfMoment2 : MonoBehaviour
     public GameObject MainCamera;
     public GameObject Controls;
     public GameObject AttackButton;
-    bool isDeerDeath, isDeerRun, justonce, DeathTrue, nowalk;
+    bool isHitArmed, isChasing, justonce, DeathTrue, nowalk;
     public bool gotoif;
     public GameObject elephentlifebar;
     public GameObject runbutton;
@@ -138,7 +138,7 @@ public class tigerWolfMoment2 : MonoBehaviour
 
             if (dist < 9)
             {
-                isDeerRun = true;
+                isChasing = true;
                 zebraslider.SetActive(true);
                 elephentlifebar.SetActive(true);
             }
@@ -154,7 +154,7 @@ public class tigerWolfMoment2 : MonoBehaviour
                 gameObject.GetComponent<Animation>().Play("lopp Sleep");
                 zebraslider.SetActive(false);
                 elephentlifebar.SetActive(false);
-                isDeerRun = false;
+                isChasing = false;
             }
             if (dist > 5 && dist <= 10 && stopper)
             {
@@ -192,7 +192,7 @@ public class tigerWolfMoment2 : MonoBehaviour
                 noidle = false;
             }
 
-            if (isDeerRun)
+            if (isChasing)
             {
                 
                 GetComponent<UnityEngine.AI.NavMeshAgent>().destination = EnemyHuntPos.position;
@@ -210,11 +210,11 @@ public class tigerWolfMoment2 : MonoBehaviour
             }
 
             // A strike counts only while the player's attack clip plays and the player is inside
-            // the trigger. Clearing isDeerDeath gives one strike per contact.
-            if (Source.GetComponent<Animation>().IsPlaying("Lion_Attack_Start") && isDeerDeath)
+            // the trigger. Clearing isHitArmed gives one strike per contact.
+            if (Source.GetComponent<Animation>().IsPlaying("Lion_Attack_Start") && isHitArmed)
             {
                 Debug.Log("hello");
-                isDeerDeath = false;
+                isHitArmed = false;
                 gotoif = true;
                 isBite = false;
                 Invoke("BiteAgain", 4f);
@@ -265,7 +265,7 @@ public class tigerWolfMoment2 : MonoBehaviour
     {
         if (other.GetComponent<Collider>().tag == "Player")
         {
-            isDeerDeath = true;
+            isHitArmed = true;
         }
     }
 
@@ -274,7 +274,7 @@ public class tigerWolfMoment2 : MonoBehaviour
         if (other.GetComponent<Collider>().tag == "Player" && oneTimeAttack)
         {
             oneTimeAttack = false;
-            isDeerDeath = true;
+            isHitArmed = true;
 
             Invoke("AgainAttack", 3f);
         }
@@ -289,7 +289,7 @@ public class tigerWolfMoment2 : MonoBehaviour
     {
         if (other.GetComponent<Collider>().tag == "Player" && !DeathTrue)
         {
-            isDeerDeath = false;
+            isHitArmed = false;
         }
     }
 
