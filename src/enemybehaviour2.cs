@@ -139,8 +139,7 @@ public class enemybehaviour2 : MonoBehaviour {
             }
 
         }
-        float Distance;
-        Distance = Vector3.Distance(Source.transform.position, this.gameObject.transform.position);
+        float Distance = Vector3.Distance(Source.transform.position, this.gameObject.transform.position);
         // The low-energy warning shows only while the player is weaker, within 20 units, and the
         // walk band has been entered since the last time the distance went above 36.
         if (level<StaticVariables.health_level_tiger && Distance < 20 && justonce){

@@ -113,8 +113,7 @@ public class horseBehaviour2 : MonoBehaviour
             }
         }
      
-            float Distance;
-            Distance = Vector3.Distance(Source.transform.position, this.gameObject.transform.position);
+            float Distance = Vector3.Distance(Source.transform.position, this.gameObject.transform.position);
             // Only the 6 to 20 band starts a flee; the horse ignores a player closer than 6 units.
             if (Distance < 20 && Distance>6)
             {
